@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
 using Agilent.Analytical.WS7890.Client;
-using Agilent.RapidControl;
+using Agilent.RapidControl.ControlInterfaces;
 
 
 namespace OzDriverTester

@@ -491,6 +491,7 @@ namespace OzDriverTester
             // 
             // comboUICulture
             // 
+            this.comboUICulture.DisplayMember = "EnglishName";
             this.comboUICulture.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboUICulture.FormattingEnabled = true;
             this.comboUICulture.Location = new System.Drawing.Point(6, 18);

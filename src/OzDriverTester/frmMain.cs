@@ -159,6 +159,8 @@ namespace OzDriverTester
             mnuDebugSendConfig.Click += new System.EventHandler(this.mnuDebugSendConfig_Click);
             mnuDebugICFTest.Click += new System.EventHandler(this.mnuDebugICFTest_Click);
             mnuViewSignals.Click += new System.EventHandler(this.mnuViewSignals_Click);
+            btnStopRun.Click += (s, e) => m_bStopRequested = true;
+            btnAbortRun.Click += (s, e) => AbortRun();
 
             foreach (ToolStripMenuItem item in editMenuItem.DropDownItems)
             {

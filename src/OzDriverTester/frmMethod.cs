@@ -14,7 +14,6 @@ using Agilent.RapidControl.RCObjects;
 using Agilent.RapidControl.Types;
 using Agilent.RapidControl.UI.Common;
 using Agilent.RapidControl.UI.MethodInterfaces;
-using gc7890Drv;
 
 namespace OzDriverTester
 {

@@ -3,13 +3,10 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using AgGC7890Drv ;
-using AgtRapidControlHelper; 
 using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath ;
 
-using AgRapidControlClass ; 
 
 namespace OzDriverTester
 {

@@ -1,0 +1,39 @@
+// Stand-in for the GC driver's status display: a read-only grid of the leaf values of the last
+// device status XML it was handed, with the time of that update.
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using Agilent.RapidControl.UI.Common;
+
+namespace Agilent.Analytical.GC7890.Driver
+{
+    public class GCStatusUI : GCXmlView, IRCUIStatusBase
+    {
+        public GCStatusUI()
+        {
+            m_grid.ReadOnly = true;
+            m_lblPage.Text = "No status yet";
+        }
+
+        public void SetConfigSettings(string xmlConfig)
+        {
+            XElement address = GCSettings.Parse(xmlConfig).Descendants("Address").FirstOrDefault();
+            m_lblPage.Text = "GC at " + (address == null || address.Value.Length == 0 ? "(synthesized)" : address.Value);
+        }
+
+        public void SetDeviceStatus(string xmlStatus)
+        {
+            if (string.IsNullOrEmpty(xmlStatus))
+                return;
+            try
+            {
+                ShowItems(XElement.Parse(xmlStatus));
+                m_lblStatus.Text = string.Format("Last update: {0:T}", DateTime.Now);
+            }
+            catch (Exception ex)
+            {
+                m_lblStatus.Text = string.Format("Status at {0:T} not readable: {1}", DateTime.Now, ex.Message);
+            }
+        }
+    }
+}
