@@ -1127,6 +1127,7 @@ namespace OzDriverTester
                 {
                     ClearBottomArea();
                     m_myHastyPlot = new TastyPlot();
+                    m_bFirstDataBlock = true;
                     m_myHastyPlot.Dock = DockStyle.Fill;
                     this.grpBottomArea.Controls.Add(m_myHastyPlot);
                     this.grpBottomArea.Text = "DriverClientArea - Plotting MonitorTrace {" + m_strTraceNumberToPlot + "}";

@@ -12,6 +12,7 @@ namespace OzDriverTester
         private System.Windows.Forms.DataGridView dgvPoints;
         private System.Windows.Forms.DataGridViewTextBoxColumn colTime;
         private System.Windows.Forms.DataGridViewTextBoxColumn colValue;
+        private System.Windows.Forms.Button btnClose;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -38,6 +39,7 @@ namespace OzDriverTester
             this.dgvPoints = new System.Windows.Forms.DataGridView();
             this.colTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.btnClose = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dgvPoints)).BeginInit();
             this.SuspendLayout();
             // 
@@ -46,7 +48,7 @@ namespace OzDriverTester
             this.lstSignals.Dock = System.Windows.Forms.DockStyle.Left;
             this.lstSignals.Location = new System.Drawing.Point(0, 0);
             this.lstSignals.Name = "lstSignals";
-            this.lstSignals.Size = new System.Drawing.Size(160, 461);
+            this.lstSignals.Size = new System.Drawing.Size(160, 431);
             this.lstSignals.TabIndex = 0;
             this.lstSignals.SelectedIndexChanged += new System.EventHandler(this.lstSignals_SelectedIndexChanged);
             // 
@@ -73,7 +75,7 @@ namespace OzDriverTester
             this.dgvPoints.Name = "dgvPoints";
             this.dgvPoints.ReadOnly = true;
             this.dgvPoints.RowHeadersVisible = false;
-            this.dgvPoints.Size = new System.Drawing.Size(424, 381);
+            this.dgvPoints.Size = new System.Drawing.Size(424, 351);
             this.dgvPoints.TabIndex = 2;
             this.dgvPoints.VirtualMode = true;
             this.dgvPoints.CellValueNeeded += new System.Windows.Forms.DataGridViewCellValueEventHandler(this.dgvPoints_CellValueNeeded);
@@ -88,14 +90,27 @@ namespace OzDriverTester
             this.colValue.HeaderText = "Scaled Value";
             this.colValue.Name = "colValue";
             // 
+            // btnClose
+            // 
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.btnClose.Location = new System.Drawing.Point(0, 431);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(584, 30);
+            this.btnClose.TabIndex = 3;
+            this.btnClose.Text = "Close";
+            this.btnClose.UseVisualStyleBackColor = true;
+            // 
             // frmRunData
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(584, 461);
             this.Controls.Add(this.dgvPoints);
             this.Controls.Add(this.txtSummary);
             this.Controls.Add(this.lstSignals);
+            this.Controls.Add(this.btnClose);
             this.Name = "frmRunData";
             this.ShowInTaskbar = false;
             this.Text = "Run Data";

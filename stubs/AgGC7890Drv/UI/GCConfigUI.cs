@@ -72,7 +72,7 @@ namespace Agilent.Analytical.GC7890.Driver
 
         protected override bool CanEdit()
         {
-            return GCUIHelp.HostAllows(DriverRequest, EDriverRequestedItem.CanEditConfiguration, "The host does not allow configuration edits now.");
+            return HostAllows(DriverRequest, EDriverRequestedItem.CanEditConfiguration, "The host does not allow configuration edits now.");
         }
     }
 }

@@ -106,10 +106,10 @@ namespace Agilent.Analytical.GC7890.Driver
             {
                 if (m_owner.DirectControl != null)
                     m_owner.DirectControl("<DirectControl command=\"Flush\"/>");
-                int count;
-                int.TryParse(GCUIHelp.ReadDriverData(m_owner.RequestDriverData, m_COUNTID), out count);
-                GCUIHelp.WriteDriverData(m_owner.RequestDriverData, m_owner.StoreDriverData, m_owner.UnlockDriverData, m_COUNTID, (++count).ToString());
-                Description = string.Format("Flush the GC (asked {0} time(s))", count);
+                string count = GCDriverData.Update(m_owner.RequestDriverData, m_owner.StoreDriverData, m_owner.UnlockDriverData, m_COUNTID,
+                    EDriverDataScope.DDScopeInstance, old => { int n; int.TryParse(old, out n); return (n + 1).ToString(); });
+                if (count != null)
+                    Description = string.Format("Flush the GC (asked {0} time(s))", count);
             }
         }
 

@@ -2,7 +2,6 @@
 // with validation, dirty/read-only state, pages, device status, method resolution and upload.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -56,11 +55,11 @@ namespace Agilent.Analytical.GC7890.Driver
             string message = CheckValues();
             foreach (string name in new[] { "RunTime", "SampleRate" })
             {
-                double value;
-                string text = ValueOf(m_part, name);
-                if (message == null && text != null && (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) || value <= 0))
-                    message = string.Format("{0} must be greater than 0 (\"{1}\").", name, text);
+                if (message == null && m_part.Element(name) != null && GCSettings.D(m_part, name, 0) <= 0)
+                    message = string.Format("{0} must be greater than 0 (\"{1}\").", name, m_part.Element(name).Value);
             }
+            if (message == null && m_part.Element("InjectionVolume") != null)
+                message = GCProcessIF.CheckVolume(m_doc.Element("Configuration"), GCSettings.D(m_part, "InjectionVolume", 0));
             return Report(message, "GC Method");
         }
 
@@ -117,43 +116,56 @@ namespace Agilent.Analytical.GC7890.Driver
             m_lblStatus.Text = readOnly ? "Read only" : "";
         }
 
-        // Keeps the given method's values, without the detectors this configuration lacks.
+        // Keeps the given method's values where they fit this configuration: signals only for its
+        // detectors (defaults for the missing ones), positive run time and rate, volume within the syringe.
         public void ResolveMethod(string xmlMethod)
         {
-            XElement doc = GCSettings.Parse(GCSettings.Merge(Document, xmlMethod));
-            HashSet<string> detectors = new HashSet<string>(DetectorNames(doc.Element("Configuration")), StringComparer.OrdinalIgnoreCase);
-            List<XElement> dropped = doc.Element("Method").Descendants().Where(e => DetectorNames(e, false).Any(n => !detectors.Contains(n))).ToList();
-            foreach (XElement e in dropped)
-                e.Remove();
-            SetPart(doc.ToString(), "Method");
-            m_lblStatus.Text = string.Format("Method resolved: {0} item(s) for detectors not configured were dropped.", dropped.Count);
+            XElement cfg = m_doc.Element("Configuration");
+            XElement method = GCSettings.Parse(xmlMethod).Element("Method");
+            XElement defaults = GCSettings.DefaultMethod(cfg);
+            List<string> detectors = GCSettings.Detectors(cfg).Select(d => (string)d.Attribute("name")).ToList();
+            List<string> changes = new List<string>();
+            if (method.Element("Signals") == null)
+                method.Add(new XElement("Signals"));
+            XElement signals = method.Element("Signals");
+            foreach (XElement signal in signals.Elements("Signal").Where(e => !detectors.Contains((string)e.Attribute("detector"))).ToList())
+            {
+                signal.Remove();
+                changes.Add("dropped " + (string)signal.Attribute("detector"));
+            }
+            foreach (XElement signal in defaults.Element("Signals").Elements("Signal"))
+            {
+                string detector = (string)signal.Attribute("detector");
+                if (!signals.Elements("Signal").Any(e => (string)e.Attribute("detector") == detector))
+                {
+                    signals.Add(signal);
+                    changes.Add("added " + detector);
+                }
+            }
+            foreach (string name in new[] { "RunTime", "SampleRate" })
+            {
+                if (GCSettings.D(method, name, 0) <= 0)
+                {
+                    method.SetElementValue(name, defaults.Element(name).Value);
+                    changes.Add(name + " " + defaults.Element(name).Value);
+                }
+            }
+            XElement syringe = cfg.Descendants("Syringe").FirstOrDefault();
+            double volume = GCSettings.D(method, "InjectionVolume", 0);
+            double fitted = Math.Max(GCSettings.D(syringe, "minVolume", 0), Math.Min(GCSettings.D(syringe, "maxVolume", double.MaxValue), volume));
+            if (fitted != volume)
+            {
+                method.SetElementValue("InjectionVolume", GCSettings.F(fitted));
+                changes.Add("InjectionVolume " + GCSettings.F(fitted));
+            }
+            SetPart(GCSettings.Doc(cfg, method).ToString(), "Method");
+            m_lblStatus.Text = "Method resolved: " + (changes.Count == 0 ? "no changes" : string.Join(", ", changes.ToArray()));
             OnEdited();
-        }
-
-        private static IEnumerable<string> DetectorNames(XElement part)
-        {
-            return part.Descendants().SelectMany(e => DetectorNames(e, true));
-        }
-
-        private static IEnumerable<string> DetectorNames(XElement e, bool config)
-        {
-            XAttribute a = e.Attribute(config ? "name" : "detector");
-            if (a != null && (!config || e.Name.LocalName == "Detector"))
-                yield return a.Value;
-        }
-
-        private static string ValueOf(XElement part, string name)
-        {
-            XElement e = part.Descendants(name).FirstOrDefault();
-            if (e != null)
-                return e.Value;
-            XAttribute a = part.DescendantsAndSelf().Select(x => x.Attribute(name)).FirstOrDefault(x => x != null);
-            return a == null ? null : a.Value;
         }
 
         protected override bool CanEdit()
         {
-            return GCUIHelp.HostAllows(DriverRequest, EDriverRequestedItem.CanEditMethod, "The host does not allow method edits now.");
+            return HostAllows(DriverRequest, EDriverRequestedItem.CanEditMethod, "The host does not allow method edits now.");
         }
 
         protected override void OnEdited()

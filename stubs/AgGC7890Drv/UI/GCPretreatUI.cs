@@ -106,15 +106,11 @@ namespace Agilent.Analytical.GC7890.Driver
         // Low and high end of the configuration's tray (vial) or syringe (volume) range.
         private double[] Range(string what)
         {
-            XElement config = GCSettings.Parse(m_xmlConfig).Element("Configuration");
-            XElement owner = config.Descendants(what == "vial" ? "Tray" : "Syringe").FirstOrDefault();
-            double[] range = { 0, double.MaxValue };
-            if (owner != null)
-            {
-                double.TryParse((string)owner.Attribute("min"), NumberStyles.Float, CultureInfo.InvariantCulture, out range[0]);
-                double.TryParse((string)owner.Attribute("max"), NumberStyles.Float, CultureInfo.InvariantCulture, out range[1]);
-            }
-            return range;
+            XElement sampler = GCSettings.Parse(m_xmlConfig).Element("Configuration").Element("Autosampler");
+            XElement e = sampler == null ? null : sampler.Element(what == "vial" ? "Tray" : "Syringe");
+            if (what == "vial")
+                return new[] { GCSettings.D(e, "firstVial", 1), GCSettings.D(e, "lastVial", 1) };
+            return new[] { GCSettings.D(e, "minVolume", 0), GCSettings.D(e, "maxVolume", 0) };
         }
     }
 }

@@ -28,6 +28,7 @@ namespace Agilent.Analytical.GC7890.Driver
         protected bool m_bLoading;
         private string m_partName;
         private string m_page;
+        private string m_pageNote = "";
 
         public GCXmlView() : this(null) { }
 
@@ -95,12 +96,18 @@ namespace Agilent.Analytical.GC7890.Driver
                 {
                     foreach (XAttribute a in el.Attributes())
                         AddRow(PathOf(el) + "@" + a.Name.LocalName, a.Value, a);
-                    if (!el.HasElements && el != part)
+                    if (!el.HasElements && el != part && (!el.HasAttributes || el.Value.Length > 0))
                         AddRow(PathOf(el), el.Value, el);
                 }
             }
             m_bLoading = false;
-            ShowPage(m_page, "");
+            ShowPage(m_page, m_pageNote);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            BeginInvoke(new MethodInvoker(delegate { ShowPage(m_page, m_pageNote); }));
         }
 
         private void AddRow(string path, string value, XObject item)
@@ -144,22 +151,18 @@ namespace Agilent.Analytical.GC7890.Driver
         protected void ShowPage(string page, string note)
         {
             m_page = page;
+            m_pageNote = note;
             if (page == null)
                 return;
+            string item = page == "CONNECTIVITY" ? "Address" : page;
+            DataGridViewRow[] rows = m_grid.Rows.Cast<DataGridViewRow>().Where(r => item.Length > 0 &&
+                Convert.ToString(r.Cells[0].Value).IndexOf(item, StringComparison.OrdinalIgnoreCase) >= 0).ToArray();
+            if (rows.Length > 0 && m_grid.IsHandleCreated)
+                m_grid.CurrentCell = rows[0].Cells[1];
             m_grid.ClearSelection();
-            int first = -1;
-            foreach (DataGridViewRow row in m_grid.Rows)
-            {
-                if (page.Length > 0 && Convert.ToString(row.Cells[0].Value).IndexOf(page, StringComparison.OrdinalIgnoreCase) >= 0)
-                {
-                    row.Selected = true;
-                    if (first < 0)
-                        first = row.Index;
-                }
-            }
-            if (first >= 0 && m_grid.IsHandleCreated)
-                m_grid.FirstDisplayedScrollingRowIndex = first;
-            m_lblPage.Text = "Page: " + page + note + (first < 0 && m_grid.Rows.Count > 0 ? " (no items)" : "");
+            foreach (DataGridViewRow row in rows)
+                row.Selected = true;
+            m_lblPage.Text = "Page: " + page + note + (rows.Length == 0 && m_grid.Rows.Count > 0 ? " (no items)" : "");
         }
 
         public void NavigateTo(string bookmark)
@@ -170,12 +173,12 @@ namespace Agilent.Analytical.GC7890.Driver
                 return;
             }
             ShowPage(bookmark, "");
-            GCUIHelp.WriteDriverData(RequestDriverData, StoreDriverData, UnlockDriverData, GetType().Name + ".LastPage", bookmark);
+            GCDriverData.Update(RequestDriverData, StoreDriverData, UnlockDriverData, GetType().Name + ".LastPage", EDriverDataScope.DDScopeInstance, old => bookmark);
         }
 
         protected void RestorePage()
         {
-            string page = GCUIHelp.ReadDriverData(RequestDriverData, GetType().Name + ".LastPage");
+            string page = GCDriverData.Read(RequestDriverData, GetType().Name + ".LastPage", EDriverDataScope.DDScopeInstance);
             if (page != null)
                 ShowPage(page, " (last used)");
         }
@@ -236,23 +239,9 @@ namespace Agilent.Analytical.GC7890.Driver
             MessageBox.Show("The GC answered: " + response.Attribute("error").Value, "GC Upload");
             return null;
         }
-    }
-
-    internal static class GCUIHelp
-    {
-        private class DataOptions : IRCDriverDataOptions
-        {
-            public EDriverDataScope Scope { get; set; }
-            public EDriverDataMode Mode { get; set; }
-        }
-
-        private class Data : IRCDriverData
-        {
-            public string DriverData { get; set; }
-        }
 
         // Asks the host; only a clear "false" answer refuses.
-        public static bool HostAllows(DriverRequestEventHandler request, EDriverRequestedItem item, string refusal)
+        protected static bool HostAllows(DriverRequestEventHandler request, EDriverRequestedItem item, string refusal)
         {
             if (request == null)
                 return true;
@@ -263,30 +252,6 @@ namespace Agilent.Analytical.GC7890.Driver
                 return true;
             MessageBox.Show(refusal, "GC Driver", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
-        }
-
-        public static string ReadDriverData(RequestDriverDataEventHandler request, string id)
-        {
-            if (request == null)
-                return null;
-            IRCDriverData data = new Data();
-            int cookie = 0;
-            request(id, new DataOptions { Scope = EDriverDataScope.DDScopeInstance, Mode = EDriverDataMode.DDModeReadNoLock }, ref data, ref cookie);
-            return data == null ? null : data.DriverData;
-        }
-
-        // Locks the entry (when it exists), stores the new value with the cookie and unlocks it.
-        public static void WriteDriverData(RequestDriverDataEventHandler request, StoreDriverDataEventHandler store, UnlockDriverDataEventHandler unlock, string id, string value)
-        {
-            if (request == null || store == null)
-                return;
-            DataOptions options = new DataOptions { Scope = EDriverDataScope.DDScopeInstance, Mode = EDriverDataMode.DDModeRead };
-            IRCDriverData data = new Data();
-            int cookie = 0;
-            request(id, options, ref data, ref cookie);
-            store(id, options, new Data { DriverData = value }, cookie);
-            if (unlock != null)
-                unlock(id, options, cookie);
         }
     }
 }
