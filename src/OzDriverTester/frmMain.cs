@@ -1747,6 +1747,7 @@ namespace OzDriverTester
         private void StatusFormClosed(object sender, FormClosedEventArgs e)
         {
             m_frmStatus.FormClosed -= new System.Windows.Forms.FormClosedEventHandler(this.StatusFormClosed);
+            this.statusFormToolStripMenuItem.Checked = false;
             // Form is IDisposable, so m_frmStatus is nulled here. That lets the button open a new
             // status form.
             CleanUpObject(ref m_frmStatus);
@@ -2792,7 +2793,7 @@ namespace OzDriverTester
             // BeginInvoke runs RunSequence on a thread-pool thread, so the UI stays responsive.
             // Everything it touches on the form has to go through Invoke.
             new Action<string, IRCInjectionInfo>(this.RunSequence).BeginInvoke(xmlActualMethod, injectionInfo,
-                x => { this.IsRunInProgress = false; this.SetRunCount(startRunCount); },
+                x => { this.IsRunInProgress = false; this.m_runCount = startRunCount; this.SetRunCount(startRunCount); },
                 null
                 );
         }

@@ -53,6 +53,7 @@ namespace OzDriverTester
             this.txtProgram.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtProgram.Size = new System.Drawing.Size(560, 250);
             this.txtProgram.TabIndex = 0;
+            this.txtProgram.TabStop = false;
             this.txtProgram.WordWrap = false;
             // 
             // lstResults

@@ -421,8 +421,8 @@ namespace OzDriverTester
             {
                 // Channel numbers in names run 1 through 4. With the path "D:\Runs", channel 0
                 // gets "D:\Runs\Signal_1_Data.txt" and "D:\Runs\Signal_1_Message.txt".
-                SIGNAL_FILENAME[i] = m_strFilePath + "\\Signal_" + (i + 1).ToString() + "_Data.txt";
-                MESSAGE_FILENAME[i] = m_strFilePath + "\\Signal_" + (i + 1).ToString() + "_Message.txt";
+                SIGNAL_FILENAME[i] = Path.Combine(m_strFilePath, "Signal_" + (i + 1).ToString() + "_Data.txt");
+                MESSAGE_FILENAME[i] = Path.Combine(m_strFilePath, "Signal_" + (i + 1).ToString() + "_Message.txt");
             }
         }
         #endregion

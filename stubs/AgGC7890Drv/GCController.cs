@@ -58,26 +58,19 @@ namespace Agilent.Analytical.GC7890.Driver
 
         private void Log(ELogErrorCodes code, string message, string details)
         {
-            LogErrorEventHandler h = LogError;
-            if (h != null)
-                h(code, message, details ?? message);
+            LogError?.Invoke(code, message, details ?? message);
         }
 
         private void Log2(ExtendedLogEventArg.LogCategory category, ExtendedLogEventArg.Action reaction, string message)
         {
-            ControlLogError2EventHandler h = LogError2;
-            if (h != null)
-                h(this, new ExtendedLogEventArg(category, reaction, message));
+            LogError2?.Invoke(this, new ExtendedLogEventArg(category, reaction, message));
         }
 
         private void Notify(EDeviceNotification id, XElement xml)
         {
-            DeviceNotificationEventHandler h = DeviceNotification;
-            if (h != null)
-                h(id, xml.ToString(SaveOptions.DisableFormatting));
+            DeviceNotification?.Invoke(id, xml.ToString(SaveOptions.DisableFormatting));
         }
 
-        #region Connection and states
         public void SetConfigSettings(string xmlConfig)
         {
             XElement cfg = GCSettings.Parse(xmlConfig).Element("Configuration");
@@ -107,26 +100,17 @@ namespace Agilent.Analytical.GC7890.Driver
 
         public void TerminateDevice()
         {
-            StopTimers();
+            Dispose();
             if (!m_active)
                 return;
             m_active = false;
             GCDevice.Disconnect();
             Log(ELogErrorCodes.LogInformationMessage, string.Format("Disconnected from 7890 GC at '{0}'.", GCDevice.Address), null);
-            ConnectionStateEventHandler h = SetDeviceConnectionState;
-            if (h != null)
-                h(m_reported.Connection = EDeviceConnectionStates.Offline);
-            ReadyStateEventHandler r = SetDeviceReadyState;
-            if (r != null)
-                r(m_reported.Ready = EDeviceReadyStates.NotReady);
+            SetDeviceConnectionState?.Invoke(m_reported.Connection = EDeviceConnectionStates.Offline);
+            SetDeviceReadyState?.Invoke(m_reported.Ready = EDeviceReadyStates.NotReady);
         }
 
         public void Dispose()
-        {
-            StopTimers();
-        }
-
-        private void StopTimers()
         {
             if (m_stateTimer != null)
                 m_stateTimer.Dispose();
@@ -145,14 +129,14 @@ namespace Agilent.Analytical.GC7890.Driver
             try
             {
                 GCDeviceState s = GCDevice.State();
-                if (m_active && s.Connection != m_reported.Connection && SetDeviceConnectionState != null)
-                    SetDeviceConnectionState(m_reported.Connection = s.Connection);
-                if (m_active && s.Ready != m_reported.Ready && SetDeviceReadyState != null)
-                    SetDeviceReadyState(m_reported.Ready = s.Ready);
-                if (m_active && s.Run != m_reported.Run && SetDeviceRunState != null)
-                    SetDeviceRunState(m_reported.Run = s.Run);
-                if (m_active && s.Error != m_reported.Error && SetDeviceErrorState != null)
-                    SetDeviceErrorState(m_reported.Error = s.Error);
+                if (m_active && s.Connection != m_reported.Connection)
+                    SetDeviceConnectionState?.Invoke(m_reported.Connection = s.Connection);
+                if (m_active && s.Ready != m_reported.Ready)
+                    SetDeviceReadyState?.Invoke(m_reported.Ready = s.Ready);
+                if (m_active && s.Run != m_reported.Run)
+                    SetDeviceRunState?.Invoke(m_reported.Run = s.Run);
+                if (m_active && s.Error != m_reported.Error)
+                    SetDeviceErrorState?.Invoke(m_reported.Error = s.Error);
             }
             catch (Exception)
             {
@@ -168,20 +152,10 @@ namespace Agilent.Analytical.GC7890.Driver
         {
             xmlStatus = GCDevice.StatusXml();
         }
-        #endregion
 
-        #region Requests, direct control, upload
         public void DoRequestResponse(string xmlRequest, out string xmlResponse)
         {
-            string request;
-            try
-            {
-                request = XElement.Parse(xmlRequest).Value.Trim();
-            }
-            catch (XmlException)
-            {
-                request = null;
-            }
+            string request = XElement.Parse(xmlRequest).Value.Trim();
             xmlResponse = request == "UploadConfig" || request == "UploadMethod"
                 ? GCDevice.Document() : "<Response error=\"Unknown request\"/>";
         }
@@ -189,16 +163,14 @@ namespace Agilent.Analytical.GC7890.Driver
         public void DoDirectControl(string xmlData)
         {
             XElement cmd = XElement.Parse(xmlData);
-            string name = (string)cmd.Attribute("command") ?? "";
-            if (name != "Flush")
+            if ((string)cmd.Attribute("command") != "Flush")
             {
-                Log(ELogErrorCodes.LogWarningMessage, "Unknown direct control command '" + name + "'.", xmlData);
+                Log(ELogErrorCodes.LogWarningMessage, "Unknown direct control command: " + xmlData, null);
                 return;
             }
             double seconds = GCSettings.D(cmd, "seconds", 5);
             GCDevice.NotReadyFor(seconds);
-            Notify(EDeviceNotification.ConfigurationChanged, new XElement("DirectControl", new XAttribute("command", name),
-                new XAttribute("notReadySeconds", GCSettings.F(seconds))));
+            Notify(EDeviceNotification.DirectControlExecuted, new XElement("Flush", new XAttribute("notReadySeconds", GCSettings.F(seconds))));
             ReportStates();
         }
 
@@ -217,14 +189,12 @@ namespace Agilent.Analytical.GC7890.Driver
             Log(ELogErrorCodes.LogInformationMessage, string.Format("Method downloaded: run time {0} min, {1} Hz, trigger {2}.",
                 GCSettings.D(method, "RunTime", 0), GCSettings.D(method, "SampleRate", 0), trigger), null);
         }
-        #endregion
 
-        #region Run cycle
         public void InitializeDeviceForRun(IRCDeviceFlags flags)
         {
             if (!GCDevice.Connected)
                 throw new RCControlException("The GC is not connected: InitializeDevice first.");
-            GCDevice.InitializeForRun(flags != null && flags.SkipReadinessCheck);
+            GCDevice.InitializeForRun();
             ReportStates();
         }
 
@@ -285,9 +255,7 @@ namespace Agilent.Analytical.GC7890.Driver
             GCDevice.ChromData(signalNumber, out timePoints, out dataPoints);
             dataInfo = GCTraceInfo.For(GCDevice.Config, GCDevice.Method, signalNumber);
         }
-        #endregion
 
-        #region Autosampler
         public void DownloadPretreatSettings(string xmlPretreatSettings)
         {
             XElement prep = XElement.Parse(xmlPretreatSettings);
@@ -302,15 +270,9 @@ namespace Agilent.Analytical.GC7890.Driver
 
         public void PerformPretreatInjection(IRCInjectionInfo injectionInfo)
         {
+            // Each step of the downloaded program takes its own seconds, or half a second.
             string pretreat = GCDevice.Pretreat;
-            if (string.IsNullOrEmpty(pretreat))
-            {
-                Log(ELogErrorCodes.LogWarningMessage, "No sample prep program downloaded; injecting without it.", null);
-                Inject(injectionInfo, 0);
-                return;
-            }
-            // Each step takes its own seconds, or half a second.
-            double seconds = XElement.Parse(pretreat).Elements("Step").Sum(s => GCSettings.D(s, "seconds", 0.5));
+            double seconds = string.IsNullOrEmpty(pretreat) ? 0 : XElement.Parse(pretreat).Elements("Step").Sum(s => GCSettings.D(s, "seconds", 0.5));
             Log2(ExtendedLogEventArg.LogCategory.Message, ExtendedLogEventArg.Action.None,
                 string.Format("Running sample prep program ({0:0.#} s) before the injection.", seconds));
             Inject(injectionInfo, seconds);
@@ -368,9 +330,7 @@ namespace Agilent.Analytical.GC7890.Driver
             Log2(ExtendedLogEventArg.LogCategory.Message, ExtendedLogEventArg.Action.None, "Injection: " + text);
             ReportStates();
         }
-        #endregion
 
-        #region Sequence phases and resources
         public void InitializeDeviceForPreSequencePhase()
         {
             if (!GCSettings.WantsSequencePhases(GCDevice.Config))
@@ -429,11 +389,6 @@ namespace Agilent.Analytical.GC7890.Driver
         {
             try
             {
-                XElement cfg = GCDevice.Config;
-                string bad = XElement.Parse(xmlPretreatSettings).Elements("Step").Select(s => (string)s.Attribute("vial"))
-                    .Where(v => !string.IsNullOrEmpty(v)).Select(v => GCProcessIF.CheckVial(cfg, "GC_Front", v)).FirstOrDefault(p => p != null);
-                if (bad != null)
-                    return new GCResourceResult(EResourceResult.RESOURCENOTFOUND, bad);
                 List<string> resources = Resources(xmlPretreatSettings);
                 List<string> taken = GCDevice.Reserve(resources);
                 if (taken.Count > 0)
@@ -463,9 +418,7 @@ namespace Agilent.Analytical.GC7890.Driver
                 return new GCResourceResult(EResourceResult.RESOURCEEXCEPTION, "Invalid sample prep program: " + ex.Message);
             }
         }
-        #endregion
 
-        #region Monitor traces
         /// <summary>The points of trace traceNumber (1-based, 99 = oven temperature test plot) since the last
         /// call for it, seconds since InitializeDevice; at most 5000 on the first call.</summary>
         public void GetMonitorTraceData(int traceNumber, out IRCMonitorTraceDataInfo info, out double[] timePoints, out double[] dataPoints)
@@ -566,6 +519,5 @@ namespace Agilent.Analytical.GC7890.Driver
                 Monitor.Exit(m);
             }
         }
-        #endregion
     }
 }

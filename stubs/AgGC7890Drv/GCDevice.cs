@@ -22,7 +22,7 @@ namespace Agilent.Analytical.GC7890.Driver
         private const double WarmUpSeconds = 2, InitForRunSeconds = 0.5, PostRunSeconds = 2;
         private static readonly object s_sync = new object();
         private static XElement s_cfg, s_method, s_runCfg, s_runMethod;
-        private static bool s_connected, s_standby, s_aborted, s_runReported, s_skipReadiness;
+        private static bool s_connected, s_standby, s_aborted, s_runReported;
         private static DateTime s_initTime = DateTime.Now, s_notReadyUntil, s_phaseDone;
         private static DateTime? s_initForRun, s_runStart;
         private static double s_abortSeconds;
@@ -69,11 +69,9 @@ namespace Agilent.Analytical.GC7890.Driver
 
         public static void SetAddress(string address)
         {
-            lock (s_sync)
-            {
-                s_cfg = new XElement(s_cfg);
-                s_cfg.SetElementValue("Address", address ?? "");
-            }
+            XElement cfg = new XElement(Config);
+            cfg.SetElementValue("Address", address ?? "");
+            SetConfiguration(cfg);
         }
 
         public static void Connect()
@@ -143,14 +141,13 @@ namespace Agilent.Analytical.GC7890.Driver
                 s_error = message;
         }
 
-        public static void InitializeForRun(bool skipReadiness)
+        public static void InitializeForRun()
         {
             lock (s_sync)
             {
                 s_initForRun = DateTime.Now;
                 s_runStart = null;
                 s_aborted = s_runReported = s_standby = false;
-                s_skipReadiness = skipReadiness;
                 s_error = null;
             }
         }
@@ -164,10 +161,7 @@ namespace Agilent.Analytical.GC7890.Driver
 
         public static bool IsReadyForInjection()
         {
-            bool skip;
-            lock (s_sync)
-                skip = s_skipReadiness;
-            return IsInitializedForRun() && (skip || State().Ready == EDeviceReadyStates.Ready);
+            return IsInitializedForRun() && State().Ready == EDeviceReadyStates.Ready;
         }
 
         /// <summary>Starts a run of the current method after delaySeconds (sample prep, injection).</summary>

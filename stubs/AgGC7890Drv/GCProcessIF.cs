@@ -119,7 +119,6 @@ namespace Agilent.Analytical.GC7890.Driver
             return problems.Count == 0 ? EConsistentMethod.Consistent : EConsistentMethod.Inconsistent;
         }
 
-        #region Autosampler
         private static bool UsesTray(string injectorID)
         {
             return injectorID == "GC_Front" || injectorID == "GC_Back" || (injectorID ?? "").StartsWith("GC_Valve");
@@ -197,9 +196,7 @@ namespace Agilent.Analytical.GC7890.Driver
             response = CheckVial(m_cfg, injectorID, n.ToString()) ?? n.ToString();
             return response == n.ToString();
         }
-        #endregion
 
-        #region Sample prep
         public void GetDefaultPretreatSettings(out string xmlPretreatSettings)
         {
             int first, last;
@@ -241,6 +238,5 @@ namespace Agilent.Analytical.GC7890.Driver
             }
             return sb.ToString();
         }
-        #endregion
     }
 }

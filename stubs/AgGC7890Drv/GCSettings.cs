@@ -57,7 +57,7 @@ namespace Agilent.Analytical.GC7890.Driver
                     new XAttribute("detector", (string)d.Attribute("name")),
                     Enumerable.Range(1, 3).Select(k => new XElement("Peak",
                         new XAttribute("rt", F(runTime * k / 4)), new XAttribute("height", F(40.0 * k + 25.0 * i)),
-                        new XAttribute("width", F(runTime / 60))))))));
+                        new XAttribute("width", F(Math.Round(runTime / 50, 4)))))))));
         }
 
         /// <summary>null, empty or "?" give the default document; a missing part is filled with its default.</summary>

@@ -9,7 +9,7 @@ namespace Agilent.RapidControl.Types
     public enum EDeviceRunStates { Unknown, Idle, Standby, PreRun, Injecting, Running, PostRun }
     public enum EDeviceReadyStates { Unknown, NotReady, Ready }
     public enum EDeviceConnectionStates { NotInit, Offline, Online, Monitor }
-    public enum EDeviceNotification { MethodChanged, ConfigurationChanged, SequenceResourcesChanged }
+    public enum EDeviceNotification { MethodChanged, ConfigurationChanged, SequenceResourcesChanged, DirectControlExecuted }
     public enum EDeviceReadyForInjection { DeviceNotReadyForInjection, DeviceReadyForInjection }
     public enum ELogErrorCodes { LogAndAbortSequence, LogAndAbortCurrentRunOnly, LogAndAbortSequenceAfterRunCompletes, LogWarningMessage, LogInformationMessage, LogDataAuditTrailEntry }
 

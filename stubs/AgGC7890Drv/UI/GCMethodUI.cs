@@ -32,6 +32,7 @@ namespace Agilent.Analytical.GC7890.Driver
                     RequestResponse("<Request>UploadMethod</Request>");
             });
             ShowItems(m_doc.Element("Method"));
+            Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         }
 
         public void SetConfigSettings(string xmlConfig)
@@ -86,10 +87,10 @@ namespace Agilent.Analytical.GC7890.Driver
             {
                 XElement status = XElement.Parse(xmlStatus);
                 text = string.Join("; ", status.Attributes().Select(a => a.Name.LocalName + "=" + a.Value)
-                    .Concat(status.Descendants().Where(e => !e.HasElements).Select(e => e.Name.LocalName + "=" + e.Value)).ToArray());
+                    .Concat(status.Descendants().Where(e => !e.HasElements && e.Value.Length > 0).Select(e => e.Name.LocalName + "=" + e.Value)).ToArray());
             }
             catch (Exception) { }
-            m_lblStatus.Text = string.Format("Status {0:T}: {1}", DateTime.Now, text);
+            m_lblStatus.Text = string.Format("{0}Status {1:T}: {2}", m_grid.ReadOnly ? "Read only. " : "", DateTime.Now, text);
         }
 
         public void ReturnedRequestResponse(string xmlResponse)

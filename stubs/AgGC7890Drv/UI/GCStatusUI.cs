@@ -1,6 +1,7 @@
 // Stand-in for the GC driver's status display: a read-only grid of the leaf values of the last
 // device status XML it was handed, with the time of that update.
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 using Agilent.RapidControl.UI.Common;
@@ -15,6 +16,12 @@ namespace Agilent.Analytical.GC7890.Driver
             m_lblPage.Text = "No status yet";
         }
 
+        // A host sizes its window to this (the generic status item's form does).
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return Size;
+        }
+
         public void SetConfigSettings(string xmlConfig)
         {
             XElement address = GCSettings.Parse(xmlConfig).Descendants("Address").FirstOrDefault();
@@ -27,7 +34,10 @@ namespace Agilent.Analytical.GC7890.Driver
                 return;
             try
             {
+                int top = m_grid.FirstDisplayedScrollingRowIndex;
                 ShowItems(XElement.Parse(xmlStatus));
+                if (top > 0 && top < m_grid.Rows.Count)
+                    m_grid.FirstDisplayedScrollingRowIndex = top;
                 m_lblStatus.Text = string.Format("Last update: {0:T}", DateTime.Now);
             }
             catch (Exception ex)

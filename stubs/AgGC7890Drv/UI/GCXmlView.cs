@@ -188,7 +188,7 @@ namespace Agilent.Analytical.GC7890.Driver
         // Numbers stay numbers, and Min/Max, Low/High, First/Last pairs of one element are in order.
         protected string CheckValues()
         {
-            Dictionary<XElement, Dictionary<string, double>> numbers = new Dictionary<XElement, Dictionary<string, double>>();
+            Dictionary<XElement, Dictionary<string, Tuple<string, double>>> numbers = new Dictionary<XElement, Dictionary<string, Tuple<string, double>>>();
             foreach (DataGridViewRow row in m_grid.Rows)
             {
                 double d;
@@ -201,21 +201,22 @@ namespace Agilent.Analytical.GC7890.Driver
                 if (isNumber && owner != null)
                 {
                     if (!numbers.ContainsKey(owner))
-                        numbers[owner] = new Dictionary<string, double>();
-                    numbers[owner][(a != null ? a.Name : ((XElement)row.Tag).Name).LocalName.ToLowerInvariant()] = d;
+                        numbers[owner] = new Dictionary<string, Tuple<string, double>>();
+                    string name = (a != null ? a.Name : ((XElement)row.Tag).Name).LocalName;
+                    numbers[owner][name.ToLowerInvariant()] = Tuple.Create(Convert.ToString(row.Cells[0].Value), d);
                 }
             }
             string[,] pairs = { { "min", "max" }, { "low", "high" }, { "first", "last" } };
-            foreach (KeyValuePair<XElement, Dictionary<string, double>> owner in numbers)
+            foreach (Dictionary<string, Tuple<string, double>> items in numbers.Values)
             {
-                foreach (KeyValuePair<string, double> item in owner.Value)
+                foreach (KeyValuePair<string, Tuple<string, double>> item in items)
                 {
                     for (int i = 0; i < pairs.GetLength(0); i++)
                     {
-                        double high;
+                        Tuple<string, double> high;
                         string partner = item.Key.Replace(pairs[i, 0], pairs[i, 1]);
-                        if (partner != item.Key && owner.Value.TryGetValue(partner, out high) && item.Value > high)
-                            return string.Format("{0}: {1} ({2}) must not exceed {3} ({4}).", owner.Key.Name.LocalName, item.Key, item.Value, partner, high);
+                        if (partner != item.Key && items.TryGetValue(partner, out high) && item.Value.Item2 > high.Item2)
+                            return string.Format("{0} ({1}) must not exceed {2} ({3}).", item.Value.Item1, item.Value.Item2, high.Item1, high.Item2);
                     }
                 }
             }
