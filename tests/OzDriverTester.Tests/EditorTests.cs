@@ -18,10 +18,36 @@ namespace OzDriverTester.Tests
         public static frmMain Connect(string address)
         {
             frmMain main = Ui.NewMain();
+            Ui.Get<TextBox>(main, "txtIPAddress").Text = "@";
             Ui.Get<TextBox>(main, "txtIPAddress").Text = address;
             Ui.Click(main, "btnConnect");
             Ui.Pump(300);
             return main;
+        }
+
+        private static Exception s_error;
+
+        /// <summary>Ui.Run with the messages cleared first and failures of driven dialogs rethrown.</summary>
+        public static void Run(Action body, Func<Form, string, string> onDialog = null, int timeoutMs = 90000)
+        {
+            s_error = null;
+            Ui.Messages.Clear();
+            Ui.Run(body, onDialog, timeoutMs);
+            if (s_error != null)
+                throw new Exception(s_error.Message, s_error);
+        }
+
+        /// <summary>Runs script on dialog f once, from its message loop (so the dialogs it opens are answered).</summary>
+        public static string Drive(Form f, Action script)
+        {
+            if (f.Tag != null) return "busy";
+            f.Tag = "driven";
+            f.BeginInvoke(new Action(() =>
+            {
+                try { script(); }
+                catch (Exception ex) { s_error = s_error ?? ex; f.Close(); }
+            }));
+            return "busy";
         }
 
         public static DataGridView Grid(Control c)
@@ -116,9 +142,8 @@ namespace OzDriverTester.Tests
         public void EditConfigOkSendsTheValidatedConfigurationOn()
         {
             int step = 0;
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("10.1.2.3");
                 Ui.Click(main, "btnEditConfig");
                 Assert.Equal(2, step);
@@ -148,9 +173,8 @@ namespace OzDriverTester.Tests
         public void ConnectivityOpensTheConfigEditorAtItsPageAndUploadsFromTheGC()
         {
             string page = null, caption = null, after = null;
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 Ui.Menu(main, "connectivityToolStripMenuItem");
                 Assert.Equal("Address", page);
@@ -176,9 +200,8 @@ namespace OzDriverTester.Tests
         public void EditMethodRefusesAnInvalidMethodAndBringsTheChangeBack()
         {
             List<string> titles = new List<string>(), listings = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 Ui.Click(main, "btnEditMethod");
                 Assert.Contains("Request Refused: Method not valid!", Ui.Messages);
@@ -212,9 +235,8 @@ namespace OzDriverTester.Tests
         public void EditMenuOpensTheMethodEditorAtTheItemsPage(string item, string page)
         {
             string shown = null;
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 Ui.Menu(main, item);
                 main.Close();
@@ -231,9 +253,8 @@ namespace OzDriverTester.Tests
         {
             List<string> seen = new List<string>();
             string file = null;
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 file = T.TempFile(T.Method(main, "0.3"));
                 Ui.Click(main, "btnEditMethod");
@@ -268,9 +289,8 @@ namespace OzDriverTester.Tests
         {
             string file = null, answer = "Cancel";
             List<string> runTimes = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 System.Xml.Linq.XElement doc = System.Xml.Linq.XElement.Parse(T.Method(main, "0"));
                 doc.Element("Method").Element("Signals").Elements().First().Remove();
@@ -302,9 +322,8 @@ namespace OzDriverTester.Tests
         {
             List<string> listings = new List<string>();
             string cfgFile = null, otherFile = null, next = null;
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = Ui.NewMain();
                 string doc = Agilent.Analytical.GC7890.Driver.GCSettings.DefaultDocument();
                 cfgFile = T.TempFile(doc.Replace("<RunTime>0.2</RunTime>", "<RunTime>0.5</RunTime>"));
@@ -335,9 +354,8 @@ namespace OzDriverTester.Tests
         public void ForbidBoxesMakeTheDriversEditorsRefuseEdits()
         {
             List<bool> began = new List<bool>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 Ui.Get<CheckBox>(main, "chkForbidMethodEdits").CheckState = CheckState.Checked;
                 Ui.Get<CheckBox>(main, "chkForbidConfigChanges").CheckState = CheckState.Checked;
@@ -368,9 +386,8 @@ namespace OzDriverTester.Tests
         public void HandleDriverRequestsAnswersEachIdentifier()
         {
             List<string> editors = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("10.1.2.3");
                 Func<string, IRCDriverRequest> ask = id =>
                 {
@@ -418,9 +435,8 @@ namespace OzDriverTester.Tests
         public void DriverOpensTheEditorsThroughItsGenericItems()
         {
             List<string> editors = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("10.1.2.3");
                 ToolStripMenuItem generic = Ui.Get<MenuStrip>(main, "menuStrip1").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Generic Driver UI's");
                 foreach (string name in new[] { "Open Method Editor (OVEN)", "Open Config Editor" })
@@ -440,9 +456,8 @@ namespace OzDriverTester.Tests
         public void ExecuteResourceActionRunsKnownActionsOnly()
         {
             List<string> editors = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 IRCResources res;
                 main.GetResourceInterface("defaultRESOURCES", out res);
@@ -471,9 +486,8 @@ namespace OzDriverTester.Tests
         [Fact]
         public void ViewSignalsReportsTheConfigurationsAndTheMethodsTraces()
         {
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = Ui.NewMain();
                 Ui.Menu(main, "mnuViewSignals");
                 Assert.Equal(": No Configuration available!", Ui.Messages.Last());
@@ -496,9 +510,8 @@ namespace OzDriverTester.Tests
         public void DebugMenuAutomatesTheEditorsAndRunsItsChecks()
         {
             List<string> titles = new List<string>();
-            Ui.Run(() =>
+            T.Run(() =>
             {
-                Ui.Messages.Clear();
                 frmMain main = T.Connect("");
                 int before = Ui.Messages.Count;
                 Ui.Menu(main, "mnuDebugICFTest");

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.UI.Common;
 
 namespace Agilent.Analytical.GC7890.Driver
@@ -46,8 +45,8 @@ namespace Agilent.Analytical.GC7890.Driver
         {
             if (string.IsNullOrEmpty(xmlPretreatSettings))
             {
-                IRCProcessIFFormatPretreatSettings process = new GCProcessIF();
-                ((IRCProcessIFBase)process).SetConfigSettings(m_xmlConfig);
+                GCProcessIF process = new GCProcessIF();
+                process.SetConfigSettings(m_xmlConfig);
                 process.GetDefaultPretreatSettings(out xmlPretreatSettings);
             }
             m_grid.Rows.Clear();

@@ -30,7 +30,7 @@ namespace Agilent.Analytical.GC7890.Driver
         private string m_page;
         private string m_pageNote = "";
 
-        public GCXmlView() : this(null) { }
+        protected GCXmlView() : this(null) { }
 
         protected GCXmlView(string partName)
         {
