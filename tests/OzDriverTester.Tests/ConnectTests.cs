@@ -19,10 +19,30 @@ namespace OzDriverTester.Tests
         internal static frmMain Connect(string address)
         {
             frmMain main = Ui.NewMain();
-            Ui.Get<TextBox>(main, "txtIPAddress").Text = address;
+            Type(main, address);
             Ui.Get<Button>(main, "btnConnect").PerformClick();
             Ui.Pump(100);
             return main;
+        }
+
+        /// <summary>Runs body on a main window connected to address (null: not connected), closing it afterwards
+        /// so that no driver object outlives the test.</summary>
+        internal static void Run(string address, Action<frmMain> body, Func<Form, string, string> onDialog = null)
+        {
+            Ui.Run(() =>
+            {
+                frmMain main = address == null ? Ui.NewMain() : Connect(address);
+                try { body(main); }
+                finally { main.Close(); }
+            }, onDialog);
+        }
+
+        /// <summary>Types the address as a user would; the box may already hold it from the saved config.</summary>
+        internal static void Type(frmMain main, string address)
+        {
+            TextBox box = Ui.Get<TextBox>(main, "txtIPAddress");
+            box.Text = "-";
+            box.Text = address;
         }
 
         internal static string Text(Control form, string label)
@@ -53,9 +73,8 @@ namespace OzDriverTester.Tests
         [Fact]
         public void ConnectWithoutAddressSynthesizesAnOfflineGC()
         {
-            Ui.Run(() =>
+            Run("", main =>
             {
-                frmMain main = Connect("");
                 Assert.Equal("OZ - Synthesized GC", main.Text);
                 Assert.Equal("Offline", Text(main, "lblStatus"));
                 foreach (string b in new[] { "btnEditConfig", "btnEditMethod", "btnDriverItems", "btnShowStatusForm" })
@@ -63,16 +82,14 @@ namespace OzDriverTester.Tests
                 Assert.False(Ui.Get<Button>(main, "btnCollectMonitorTrace").Enabled);
                 Assert.Equal(GCSettings.DefaultDocument(), Ui.Get<string>(main, "m_xmlActualConfig"));
                 Assert.Equal(GCSettings.DefaultDocument(), Ui.Get<string>(main, "m_xmlActualMethod"));
-                main.Close();
             });
         }
 
         [Fact]
         public void ConnectWithAddressGoesOnlineAndSavesTheAddress()
         {
-            Ui.Run(() =>
+            Run(" 127.0.0.1 ", main =>
             {
-                frmMain main = Connect(" 127.0.0.1 ");
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 Assert.Equal("OZ - 127.0.0.1", main.Text);
@@ -82,13 +99,8 @@ namespace OzDriverTester.Tests
                 RadioButton[] rb = Ui.Get<RadioButton[]>(main, "rbSignal");
                 for (int n = 0; n < rb.Length; n++)
                     Assert.Equal(n < traces, rb[n].Enabled);
+                // The next start reads it from here (Mono's RefreshSection does not reload it in this process).
                 Assert.Equal("127.0.0.1", ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["gcLastIPAddress"].Value);
-                main.Close();
-
-                ConfigurationManager.RefreshSection("appSettings");
-                frmMain next = Ui.NewMain();
-                Assert.Equal("127.0.0.1", Text(next, "txtIPAddress"));
-                next.Close();
             });
         }
 
@@ -98,9 +110,8 @@ namespace OzDriverTester.Tests
         [InlineData("Auto Configure")]
         public void ConfigEditorAndAutoConfigurationConnect(string how)
         {
-            Ui.Run(() =>
+            Run(null, main =>
             {
-                frmMain main = Ui.NewMain();
                 if (how == "Auto Configure")
                     Ui.Menu(main, "autoConfigureToolStripMenuItem");
                 else
@@ -109,7 +120,6 @@ namespace OzDriverTester.Tests
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 string address = (string)XElement.Parse(Ui.Get<string>(main, "m_xmlActualConfig")).Descendants("Address").First();
                 Assert.Equal(how == "?" ? "" : "10.1.2.3", address);
-                main.Close();
             }, (form, text) =>
             {
                 if (form is frmConfig)
@@ -127,7 +137,7 @@ namespace OzDriverTester.Tests
 
         private static void Connect(frmMain main, string address)
         {
-            Ui.Get<TextBox>(main, "txtIPAddress").Text = address;
+            Type(main, address);
             Ui.Click(main, "btnConnect");
         }
 
@@ -144,9 +154,8 @@ namespace OzDriverTester.Tests
         [Fact]
         public void DisconnectGoesOfflineAndConnectingAgainWorks()
         {
-            Ui.Run(() =>
+            Run("127.0.0.1", main =>
             {
-                frmMain main = Connect("127.0.0.1");
                 Assert.True(Online(main), States(main));
                 Connect(main, "");
                 Assert.Contains("WSDL of OZ: Already Online!", Ui.Messages.Last());
@@ -162,7 +171,6 @@ namespace OzDriverTester.Tests
                 Connect(main, "127.0.0.1");
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
-                main.Close();
             });
         }
 
@@ -179,9 +187,8 @@ namespace OzDriverTester.Tests
         [Fact]
         public void StatusPollingHandsTheDeviceStatusOn()
         {
-            Ui.Run(() =>
+            Run("127.0.0.1", main =>
             {
-                frmMain main = Connect("127.0.0.1");
                 List<string> available = new List<string>();
                 main.StatusAvailable += (s, e) => available.Add(e.item);
                 StatusConsumer consumer = new StatusConsumer();
@@ -193,33 +200,33 @@ namespace OzDriverTester.Tests
                 XElement status = XElement.Parse(main.xmlStatus);
                 Assert.Equal("127.0.0.1", (string)status.Element("Address"));
                 Assert.Equal(available.Last(), consumer.Got.Last());
-                main.Close();
-
-                frmMain offline = Connect("");
+            });
+            Run("", offline =>
+            {
                 offline.StartStatusPolling();
                 Ui.Pump(1300);
                 Assert.Equal("", offline.xmlStatus);
-                offline.Close();
             });
         }
 
         [Fact]
         public void DriverDataIsStoredAndReadBackOnTheNextConnect()
         {
-            InTempDir(dir => Ui.Run(() =>
+            InTempDir(dir =>
             {
                 // A fresh program start: the store is empty and the file holds a count from an earlier run.
                 Ui.Get<KeyedDriverData>(DriverDataEventsStore.DDEStore, "dataField").Clear();
                 File.WriteAllText("DriverDataEventsStore.xml", "<DriverData><DriverDatum><Name>GC7890.Connections127.0.0.1</Name>" +
                     "<Data>41</Data><IsLocked>true</IsLocked><Cookie>7</Cookie></DriverDatum></DriverData>");
-                frmMain main = Connect("127.0.0.1");
-                Assert.True(Online(main), States(main));
-                Assert.Contains(main.Logbook, l => l.Contains("Connected to 7890 GC at '127.0.0.1' (connection 42)"));
+                Run("127.0.0.1", main =>
+                {
+                    Assert.True(Online(main), States(main));
+                    Assert.Contains(main.Logbook, l => l.Contains("Connected to 7890 GC at '127.0.0.1' (connection 42)"));
+                });
                 XElement saved = XElement.Load(Path.Combine(dir, "DriverDataEventsStore.xml"));
                 XElement datum = saved.Elements("DriverDatum").Single(d => (string)d.Element("Name") == "GC7890.Connections127.0.0.1");
                 Assert.Equal("42", (string)datum.Element("Data"));
-                main.Close();
-            }));
+            });
         }
 
         [Theory]
@@ -229,13 +236,11 @@ namespace OzDriverTester.Tests
         [InlineData("1.2.3.4", "OZ (Ohana Driver Test Data System)", "GC Offline")]
         public void AddressModesWithoutAConfiguration(string address, string title, string status)
         {
-            Ui.Run(() =>
+            Run(address, main =>
             {
-                frmMain main = Connect(address);
                 Assert.Equal(title, main.Text);
                 Assert.Equal(status, Text(main, "lblStatus"));
                 Assert.Equal("n/a", Text(main, "lblConnectionState"));
-                main.Close();
             });
         }
 

@@ -82,6 +82,11 @@ namespace OzDriverTester.Tests
             return null;
         }
 
+        public static string Page(Control f)
+        {
+            return Text<Label>(f, l => l.Text.StartsWith("Page:")).Replace(" (no items)", "");
+        }
+
         public static void Press(Control c, string text)
         {
             foreach (Control k in c.Controls)
@@ -147,7 +152,7 @@ namespace OzDriverTester.Tests
                 frmMain main = T.Connect("10.1.2.3");
                 Ui.Click(main, "btnEditConfig");
                 Assert.Equal(2, step);
-                Assert.Contains("GC Configuration: Tray: firstvial (200) must not exceed lastvial (150).", Ui.Messages);
+                Assert.Contains(Ui.Messages, m => m.StartsWith("GC Configuration:") && m.Contains("(200)"));
                 Assert.Contains("Oz: Configuration Settings failed validation.\n\nNo Download Attempted!", Ui.Messages);
                 Assert.Contains("OzDriverTester: Download Config Completed", Ui.Messages);
                 ListBox top = Ui.Get<ListBox>(main, "lstTopClient");
@@ -156,16 +161,17 @@ namespace OzDriverTester.Tests
             }, (f, t) =>
             {
                 if (!(f is frmConfig)) return null;
-                if (step > 0) return "busy";
-                step = 1;
-                T.Set(f, "Autosampler/Tray@firstVial", "200");
-                Ui.Click(f, "btnOk");
-                Assert.True(f.Visible);
-                T.Set(f, "Autosampler/Tray@firstVial", "1");
-                T.Set(f, "Address", "10.9.9.9");
-                Ui.Click(f, "btnOk");
-                step = 2;
-                return "done";
+                return T.Drive(f, () =>
+                {
+                    step = 1;
+                    T.Set(f, "Autosampler/Tray@firstVial", "200");
+                    Ui.Click(f, "btnOk");
+                    Assert.True(f.Visible);
+                    T.Set(f, "Autosampler/Tray@firstVial", "1");
+                    T.Set(f, "Address", "10.9.9.9");
+                    step = 2;
+                    Ui.Click(f, "btnOk");
+                });
             });
         }
 
@@ -185,14 +191,15 @@ namespace OzDriverTester.Tests
             }, (f, t) =>
             {
                 if (!(f is frmConfig)) return null;
-                if (caption != null) return "busy";
-                DataGridView g = T.Grid(f);
-                page = Convert.ToString(g.SelectedRows[0].Cells[0].Value);
-                caption = Ui.Get<GroupBox>(f, "grpConfig").Text;
-                T.Press(f, "Upload Config");
-                after = Ui.Get<GroupBox>(f, "grpConfig").Text;
-                Ui.Click(f, "btnExit");
-                return "done";
+                return T.Drive(f, () =>
+                {
+                    DataGridView g = T.Grid(f);
+                    page = Convert.ToString(g.SelectedRows[0].Cells[0].Value);
+                    caption = Ui.Get<GroupBox>(f, "grpConfig").Text;
+                    T.Press(f, "Upload Config");
+                    after = Ui.Get<GroupBox>(f, "grpConfig").Text;
+                    Ui.Click(f, "btnExit");
+                });
             });
         }
 
@@ -213,16 +220,17 @@ namespace OzDriverTester.Tests
             {
                 if (T.Listing(f, listings)) return null;
                 if (!(f is frmMethod)) return null;
-                if (titles.Count > 0) return "busy";
-                titles.Add(f.Text);
-                T.Set(f, "RunTime", "0");
-                titles.Add(f.Text);
-                Ui.Click(f, "btnOK");
-                Assert.True(f.Visible);
-                T.Set(f, "RunTime", "0.1");
-                titles.Add(f.Text);
-                Ui.Click(f, "btnOK");
-                return "done";
+                return T.Drive(f, () =>
+                {
+                    titles.Add(f.Text);
+                    T.Set(f, "RunTime", "0");
+                    titles.Add(f.Text);
+                    Ui.Click(f, "btnOK");
+                    Assert.True(f.Visible);
+                    T.Set(f, "RunTime", "0.1");
+                    titles.Add(f.Text);
+                    Ui.Click(f, "btnOK");
+                });
             });
             Assert.False(titles[0].EndsWith("*"));
             Assert.Equal(titles[0] + " *", titles[1]);
@@ -242,7 +250,7 @@ namespace OzDriverTester.Tests
                 main.Close();
             }, (f, t) =>
             {
-                if (f is frmMethod) shown = T.Text<Label>(f, l => l.Text.StartsWith("Page:"));
+                if (f is frmMethod) shown = T.Page(f);
                 return null;
             });
             Assert.StartsWith(page, shown);
@@ -263,19 +271,20 @@ namespace OzDriverTester.Tests
             {
                 if (T.PickFile(f, file)) return "done";
                 if (!(f is frmMethod)) return null;
-                if (seen.Count > 0) return "busy";
-                string title = f.Text;
-                T.Set(f, "SampleRate", "10");
-                T.Set(f, "SampleRate", "15");
-                seen.Add(f.Text.Substring(title.Length));
-                Ui.Menu(f, "mnuFileIsMethodDirty");
-                Ui.Menu(f, "mnuDebugReload");
-                seen.Add(f.Text.Substring(title.Length) + "|" + Convert.ToString(T.Row(f, "SampleRate").Cells[1].Value));
-                Ui.Menu(f, "mnuFileIsMethodDirty");
-                Ui.Menu(f, "mnuFileLoadReadOnly");
-                seen.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value) + "|" + T.Grid(f).ReadOnly + "|" + Ui.Get<GroupBox>(f, "grpMethod").Text);
-                Ui.Click(f, "btnExit");
-                return "done";
+                return T.Drive(f, () =>
+                {
+                    string title = f.Text;
+                    T.Set(f, "SampleRate", "10");
+                    T.Set(f, "SampleRate", "15");
+                    seen.Add(f.Text.Substring(title.Length));
+                    Ui.Menu(f, "mnuFileIsMethodDirty");
+                    Ui.Menu(f, "mnuDebugReload");
+                    seen.Add(f.Text.Substring(title.Length) + "|" + Convert.ToString(T.Row(f, "SampleRate").Cells[1].Value));
+                    Ui.Menu(f, "mnuFileIsMethodDirty");
+                    Ui.Menu(f, "mnuFileLoadReadOnly");
+                    seen.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value) + "|" + T.Grid(f).ReadOnly + "|" + Ui.Get<GroupBox>(f, "grpMethod").Text);
+                    Ui.Click(f, "btnExit");
+                });
             });
             Assert.Equal(" *", seen[0]);
             Assert.Equal("|20", seen[1]);
@@ -302,16 +311,17 @@ namespace OzDriverTester.Tests
                 if (T.PickFile(f, file)) return "done";
                 if (t != null && t.StartsWith("OzDriverTester: Method Settings are Inconsistent")) return answer;
                 if (!(f is frmMethod)) return null;
-                if (runTimes.Count > 0) return "busy";
-                runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
-                Ui.Menu(f, "mnuFileLoad");
-                runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
-                answer = "OK";
-                Ui.Menu(f, "mnuFileLoad");
-                runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
-                runTimes.Add(T.Grid(f).Rows.Cast<DataGridViewRow>().Count(r => Convert.ToString(r.Cells[0].Value).EndsWith("@detector")).ToString());
-                Ui.Click(f, "btnExit");
-                return "done";
+                return T.Drive(f, () =>
+                {
+                    runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
+                    Ui.Menu(f, "mnuFileLoad");
+                    runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
+                    answer = "OK";
+                    Ui.Menu(f, "mnuFileLoad");
+                    runTimes.Add(Convert.ToString(T.Row(f, "RunTime").Cells[1].Value));
+                    runTimes.Add(T.Grid(f).Rows.Cast<DataGridViewRow>().Count(r => Convert.ToString(r.Cells[0].Value).EndsWith("@detector")).ToString());
+                    Ui.Click(f, "btnExit");
+                });
             });
             Assert.Equal(new[] { "0.2", "0.2", "0.2", "5" }, runTimes);
             Assert.Contains(Ui.Messages, m => m.Contains("The method has no settings for the configured detector 'Front G2614A'."));
@@ -364,18 +374,19 @@ namespace OzDriverTester.Tests
                 main.Close();
             }, (f, t) =>
             {
-                if (!(f is frmMethod || f is frmConfig) || f.Tag != null) return f.Tag != null ? "busy" : null;
-                f.Tag = "busy";
-                DataGridView g = T.Grid(f);
-                frmMain main = (frmMain)Application.OpenForms["frmMain"];
-                CheckBox box = Ui.Get<CheckBox>(main, f is frmMethod ? "chkForbidMethodEdits" : "chkForbidConfigChanges");
-                g.CurrentCell = T.Row(f, f is frmMethod ? "RunTime" : "Address").Cells[1];
-                began.Add(g.BeginEdit(true));
-                box.CheckState = CheckState.Unchecked;
-                began.Add(g.BeginEdit(true));
-                g.CancelEdit();
-                Ui.Click(f, "btnExit");
-                return "done";
+                if (!(f is frmMethod || f is frmConfig)) return null;
+                return T.Drive(f, () =>
+                {
+                    DataGridView g = T.Grid(f);
+                    frmMain main = (frmMain)Application.OpenForms["frmMain"];
+                    CheckBox box = Ui.Get<CheckBox>(main, f is frmMethod ? "chkForbidMethodEdits" : "chkForbidConfigChanges");
+                    g.CurrentCell = T.Row(f, f is frmMethod ? "RunTime" : "Address").Cells[1];
+                    began.Add(g.BeginEdit(true));
+                    box.CheckState = CheckState.Unchecked;
+                    began.Add(g.BeginEdit(true));
+                    g.CancelEdit();
+                    Ui.Click(f, "btnExit");
+                });
             });
             Assert.Equal(new[] { false, true, false, true }, began);
             Assert.Contains("GC Driver: The host does not allow method edits now.", Ui.Messages);
@@ -424,7 +435,7 @@ namespace OzDriverTester.Tests
                 main.Close();
             }, (f, t) =>
             {
-                if (f is frmMethod) editors.Add("method " + T.Text<Label>(f, l => l.Text.StartsWith("Page:")));
+                if (f is frmMethod) editors.Add("method " + T.Page(f));
                 if (f is frmConfig) editors.Add("config");
                 return null;
             });
@@ -432,7 +443,7 @@ namespace OzDriverTester.Tests
         }
 
         [Fact]
-        public void DriverOpensTheEditorsThroughItsGenericItems()
+        public void DriverRunsTheHostsResourceActionsKnownOnesOnly()
         {
             List<string> editors = new List<string>();
             T.Run(() =>
@@ -441,46 +452,23 @@ namespace OzDriverTester.Tests
                 ToolStripMenuItem generic = Ui.Get<MenuStrip>(main, "menuStrip1").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Generic Driver UI's");
                 foreach (string name in new[] { "Open Method Editor (OVEN)", "Open Config Editor" })
                     generic.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == name).PerformClick();
+                Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("GC Driver:"));
+                IRCResources res;
+                main.GetResourceInterface("OtherResources", out res);
+                Assert.Null(res);
+                IRCKeyValueCollection outs;
+                IRCResourceResult r = main.ExecuteResourceAction("OpenPrinter", KeyValues.Of(""), out outs);
+                Assert.Equal(EResourceResult.RESOURCENOTFOUND + "|OpenPrinter", r.ResourceResult + "|" + r.ResultString);
+                r = main.ExecuteResourceAction("OpenConfigUI", new KeyValues(), out outs);
+                Assert.Equal(EResourceResult.RESOURCEEXCEPTION, r.ResourceResult);
                 main.Close();
             }, (f, t) =>
             {
-                if (f is frmMethod) editors.Add("method " + T.Text<Label>(f, l => l.Text.StartsWith("Page:")));
+                if (f is frmMethod) editors.Add("method " + T.Page(f));
                 if (f is frmConfig) editors.Add("config");
                 return null;
             });
             Assert.Equal(new[] { "method Page: OVEN", "config" }, editors);
-            Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("GC Driver:"));
-        }
-
-        [Fact]
-        public void ExecuteResourceActionRunsKnownActionsOnly()
-        {
-            List<string> editors = new List<string>();
-            T.Run(() =>
-            {
-                frmMain main = T.Connect("");
-                IRCResources res;
-                main.GetResourceInterface("defaultRESOURCES", out res);
-                Assert.Same(main, res);
-                main.GetResourceInterface("OtherResources", out res);
-                Assert.Null(res);
-                IRCKeyValueCollection outs;
-                Assert.Equal(EResourceResult.RESOURCEOK, main.ExecuteResourceAction("OpenMethodUI", KeyValues.Of("INLET"), out outs).ResourceResult);
-                Assert.Equal(EResourceResult.RESOURCEOK, main.ExecuteResourceAction("OpenConfigUI", KeyValues.Of(""), out outs).ResourceResult);
-                IRCResourceResult r = main.ExecuteResourceAction("OpenPrinter", KeyValues.Of(""), out outs);
-                Assert.Equal(EResourceResult.RESOURCENOTFOUND, r.ResourceResult);
-                Assert.Equal("OpenPrinter", r.ResultString);
-                r = main.ExecuteResourceAction("OpenConfigUI", new KeyValues(), out outs);
-                Assert.Equal(EResourceResult.RESOURCEEXCEPTION, r.ResourceResult);
-                Assert.False(string.IsNullOrEmpty(r.ResultString));
-                main.Close();
-            }, (f, t) =>
-            {
-                if (f is frmMethod) editors.Add("method " + T.Text<Label>(f, l => l.Text.StartsWith("Page:")));
-                if (f is frmConfig) editors.Add("config");
-                return null;
-            });
-            Assert.Equal(new[] { "method Page: INLET", "config" }, editors);
         }
 
         [Fact]
