@@ -100,11 +100,12 @@ namespace Agilent.Analytical.GC7890.Driver
         {
             if (s_runStart == null)
                 return s_initForRun != null ? EDeviceRunStates.PreRun : s_standby ? EDeviceRunStates.Standby : EDeviceRunStates.Idle;
+            EDeviceRunStates idle = s_standby ? EDeviceRunStates.Standby : EDeviceRunStates.Idle;
             if (s_aborted)
-                return EDeviceRunStates.Idle;
+                return idle;
             double t = (now - s_runStart.Value).TotalSeconds, rt = RunSeconds(s_runMethod);
             return t < 0 ? EDeviceRunStates.Injecting : t < rt ? EDeviceRunStates.Running
-                : t < rt + PostRunSeconds ? EDeviceRunStates.PostRun : EDeviceRunStates.Idle;
+                : t < rt + PostRunSeconds ? EDeviceRunStates.PostRun : idle;
         }
 
         public static GCDeviceState State()
@@ -244,7 +245,8 @@ namespace Agilent.Analytical.GC7890.Driver
                 report = null;
                 if (s_runStart == null)
                     return s_initForRun == null;
-                if (RunState(DateTime.Now) != EDeviceRunStates.Idle)
+                EDeviceRunStates run = RunState(DateTime.Now);
+                if (run != EDeviceRunStates.Idle && run != EDeviceRunStates.Standby)
                     return false;
                 if (!s_runReported && !s_aborted)
                     report = string.Format("Run complete: {0}; {1} min at {2} Hz, {3} signals.", s_lastInjection,

@@ -119,14 +119,14 @@ namespace OzDriverTester.Tests
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 string address = (string)XElement.Parse(Ui.Get<string>(main, "m_xmlActualConfig")).Descendants("Address").First();
-                Assert.Equal(how == "?" ? "" : "10.1.2.3", address);
+                Assert.Equal(how == "?" ? "" : "127.0.0.3", address);
             }, (form, text) =>
             {
                 if (form is frmConfig)
                     Ui.Click(form, "btnOk");
                 else if (form is dlgAutoConfig)
                 {
-                    Descendants(form).OfType<TextBox>().First().Text = "10.1.2.3";
+                    Descendants(form).OfType<TextBox>().First().Text = "127.0.0.3";
                     Ui.Click(form, "btnOk");
                 }
                 else
@@ -270,15 +270,15 @@ namespace OzDriverTester.Tests
                 Action<string, int> store = (v, c) => DriverDataEventsStore.dde_StoreDriverData(id, inst, new Options { DriverData = v }, c);
 
                 // Instance scope keeps one entry per instrument address; global scope ignores it.
-                DriverDataEventsStore.InstrumentIpAddress = "10.0.0.1";
+                DriverDataEventsStore.InstrumentIpAddress = "127.0.0.21";
                 store("a", 99);
                 DriverDataEventsStore.dde_StoreDriverData(id, global, new Options { DriverData = "g" }, 0);
                 Assert.Equal("a", read(inst));
                 Assert.Equal("g", read(global));
-                DriverDataEventsStore.InstrumentIpAddress = "10.0.0.2";
+                DriverDataEventsStore.InstrumentIpAddress = "127.0.0.22";
                 Assert.Null(read(inst));
                 Assert.Equal("g", read(global));
-                DriverDataEventsStore.InstrumentIpAddress = "10.0.0.1";
+                DriverDataEventsStore.InstrumentIpAddress = "127.0.0.21";
 
                 // An existing entry changes only while locked and only with the current cookie.
                 store("unlocked", 0);

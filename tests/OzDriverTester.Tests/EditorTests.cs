@@ -149,14 +149,14 @@ namespace OzDriverTester.Tests
             int step = 0;
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 Ui.Click(main, "btnEditConfig");
                 Assert.Equal(2, step);
                 Assert.Contains(Ui.Messages, m => m.StartsWith("GC Configuration:") && m.Contains("(200)"));
                 Assert.Contains("Oz: Configuration Settings failed validation.\n\nNo Download Attempted!", Ui.Messages);
                 Assert.Contains("OzDriverTester: Download Config Completed", Ui.Messages);
                 ListBox top = Ui.Get<ListBox>(main, "lstTopClient");
-                Assert.Contains("ConfigurationChanged: <Configuration address=\"10.9.9.9\"", top.Items[top.Items.Count - 1].ToString());
+                Assert.Contains("ConfigurationChanged: <Configuration address=\"127.0.0.9\"", top.Items[top.Items.Count - 1].ToString());
                 main.Close();
             }, (f, t) =>
             {
@@ -168,7 +168,7 @@ namespace OzDriverTester.Tests
                     Ui.Click(f, "btnOk");
                     Assert.True(f.Visible);
                     T.Set(f, "Autosampler/Tray@firstVial", "1");
-                    T.Set(f, "Address", "10.9.9.9");
+                    T.Set(f, "Address", "127.0.0.9");
                     step = 2;
                     Ui.Click(f, "btnOk");
                 });
@@ -399,7 +399,7 @@ namespace OzDriverTester.Tests
             List<string> editors = new List<string>();
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 Func<string, IRCDriverRequest> ask = id =>
                 {
                     IRCDriverRequest[] list = null;
@@ -448,7 +448,7 @@ namespace OzDriverTester.Tests
             List<string> editors = new List<string>();
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 ToolStripMenuItem generic = Ui.Get<MenuStrip>(main, "menuStrip1").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Generic Driver UI's");
                 foreach (string name in new[] { "Open Method Editor (OVEN)", "Open Config Editor" })
                     generic.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == name).PerformClick();
@@ -479,7 +479,7 @@ namespace OzDriverTester.Tests
                 frmMain main = Ui.NewMain();
                 Ui.Menu(main, "mnuViewSignals");
                 Assert.Equal(": No Configuration available!", Ui.Messages.Last());
-                Ui.Get<TextBox>(main, "txtIPAddress").Text = "10.1.2.3";
+                Ui.Get<TextBox>(main, "txtIPAddress").Text = "127.0.0.3";
                 Ui.Click(main, "btnConnect");
                 int before = Ui.Messages.Count;
                 Ui.Menu(main, "mnuViewSignals");

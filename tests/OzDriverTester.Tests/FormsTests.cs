@@ -26,7 +26,7 @@ namespace OzDriverTester.Tests
         {
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 ToolStripMenuItem item = Ui.Get<ToolStripMenuItem>(main, "statusFormToolStripMenuItem");
                 Func<int> open = () => Application.OpenForms.OfType<frmStatus>().Count();
                 Ui.Click(main, "btnShowStatusForm");
@@ -146,13 +146,15 @@ namespace OzDriverTester.Tests
             int asked = 0;
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 ToolStripMenuItem item = Ui.Get<ToolStripMenuItem>(main, "InASequenceToolStripMenuItem");
                 Assert.True(item.Enabled);
                 for (int i = 0; i < 4; i++)
                 {
                     item.PerformClick();
                     checks.Add(item.Checked);
+                    if (i == 1)
+                        Assert.True(Ui.WaitFor(() => Ui.Get<Label>(main, "lblRunState").Text == "Standby", 5000));
                 }
                 main.Close();
             }, (f, t) => t == "Test: Do Pre-Sequence Events?" && ++asked == 2 ? "No" : null);
@@ -165,7 +167,7 @@ namespace OzDriverTester.Tests
         {
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 ToolStripMenuItem generic = GenericMenu(main);
                 Func<string, ToolStripMenuItem> item = n => generic.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == n);
                 item("Device Status").PerformClick();
@@ -193,7 +195,7 @@ namespace OzDriverTester.Tests
         {
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 Ui.Call(main, "SetupGenericMenus");
                 Ui.Call(main, "SetupGenericMenus");
                 Ui.Click(main, "btnDisconnect");

@@ -33,7 +33,7 @@ namespace OzDriverTester.Tests
         /// <summary>Connected main window with a method of runTime minutes, ready, Runs box set to runs.</summary>
         private static frmMain Ready(string runTime, string runs)
         {
-            frmMain main = T.Connect("10.1.2.3");
+            frmMain main = T.Connect("127.0.0.3");
             Ui.Set(main, "m_xmlActualMethod", T.Method(main, runTime));
             SetRuns(main, runs);
             Assert.True(Ui.WaitFor(() => Ui.Get<Label>(main, "lblReadyState").Text == "Ready", 10000));
@@ -319,7 +319,7 @@ namespace OzDriverTester.Tests
         {
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 foreach (ELogErrorCodes code in Enum.GetValues(typeof(ELogErrorCodes)))
                 {
                     Ui.Call(main, "HandleLogError", code, "m" + code, "m" + code);
@@ -362,7 +362,7 @@ namespace OzDriverTester.Tests
         {
             T.Run(() =>
             {
-                frmMain main = T.Connect("10.1.2.3");
+                frmMain main = T.Connect("127.0.0.3");
                 RCInjectionInfo none = Injection("GC_Front");
                 none.Injectors = new IRCInjectorType[0];
                 main.DoRun(null, "<GCSettings/>");
