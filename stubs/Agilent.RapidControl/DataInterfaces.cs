@@ -11,9 +11,6 @@ namespace Agilent.RapidControl.DataInterfaces
 
     public interface IRCDeviceFlags
     {
-        bool KeepPreviousData { get; }
-        bool SkipReadinessCheck { get; }
-        bool PrepareOnly { get; }
     }
 
     public interface IRCInjectionType
@@ -88,7 +85,6 @@ namespace Agilent.RapidControl.DataInterfaces
 
     public interface IRCDriverRequest
     {
-        string Identifier { get; }
         Agilent.RapidControl.Types.EDriverRequestReturnValue ReturnValue { get; }
     }
 

@@ -404,7 +404,7 @@ namespace OzDriverTester.Tests
                 {
                     IRCDriverRequest[] list = null;
                     main.HandleDriverRequests(new[] { id }, ref list);
-                    Assert.Equal(id, list.Single().Identifier);
+                    Assert.Equal(id, ((Agilent.RapidControl.RCObjects.RCRequestBoolean)list.Single()).Identifier);
                     return list[0];
                 };
                 Func<string, bool> value = id => ((IRCDriverRequestBoolean)ask(id)).RequestValue;
