@@ -472,12 +472,15 @@ namespace OzDriverTester
                 throw new ArgumentException("AddPoints called with empty array of points");
             }
 
-            // Without a buffer, a default of 50 samples per second is assumed.
+            // Without a buffer, one is made at the kept frequency, or at a default of 50 samples
+            // per second.
             if (m_arDataPoints == null)
             {
                 tracer.TraceEvent(TraceEventType.Information, (int)Trace.Points,
                     "Frequency not found; setting default frequency");
-                SetNewFrequency(50);
+                int frequency = m_nFrequency > 0 ? m_nFrequency : 50;
+                m_nFrequency = 0;
+                SetNewFrequency(frequency);
             }
 
             // If we're near the end of our buffer, shift left.

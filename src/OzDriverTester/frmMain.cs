@@ -226,6 +226,7 @@ namespace OzDriverTester
             // config to it.
             this.mnuDebugSendConfig.Tag = 0;
             RepeatedlyStartMethodEditor();
+            this.mnuDebugSendConfig.Tag = null;
         }
 
 		private void mnuViewSignals_Click(object sender, System.EventArgs e)

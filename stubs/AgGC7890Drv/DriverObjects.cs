@@ -68,8 +68,8 @@ namespace Agilent.Analytical.GC7890.Driver
             ResultString = text;
         }
 
-        public EResourceResult ResourceResult { get; set; }
-        public string ResultString { get; set; }
+        public EResourceResult ResourceResult { get; private set; }
+        public string ResultString { get; private set; }
     }
 
     public class GCDriverData : IRCDriverData, IRCDriverDataOptions

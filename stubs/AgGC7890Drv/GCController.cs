@@ -155,6 +155,8 @@ namespace Agilent.Analytical.GC7890.Driver
 
         public void DoRequestResponse(string xmlRequest, out string xmlResponse)
         {
+            if (!m_active)
+                throw new RCControlException("The GC is not connected: InitializeDevice first.");
             string request = XElement.Parse(xmlRequest).Value.Trim();
             xmlResponse = request == "UploadConfig" || request == "UploadMethod"
                 ? GCDevice.Document() : "<Response error=\"Unknown request\"/>";

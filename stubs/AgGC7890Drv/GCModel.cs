@@ -1,7 +1,5 @@
 // Stand-in for the GC model (GasChromatograph: synthesized settings documents) and the driver's
 // serialization helper (Agilent.Analytical.GC7890.Utility).
-using System.IO;
-using System.Xml.Serialization;
 using Agilent.Analytical.GC7890.Driver;
 using Agilent.Analytical.WS7890.Client;
 
@@ -27,11 +25,7 @@ namespace Agilent.Analytical.GC7890
     {
         public static string PutToXml(object obj)
         {
-            using (StringWriter sw = new StringWriter())
-            {
-                new XmlSerializer(obj.GetType()).Serialize(sw, obj);
-                return sw.ToString();
-            }
+            return Agilent.Analytical.UIShared.Utility.PutToXml(obj);
         }
     }
 }

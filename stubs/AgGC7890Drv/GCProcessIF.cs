@@ -43,7 +43,13 @@ namespace Agilent.Analytical.GC7890.Driver
             if (xmlMethod != null && xmlMethod.Trim() == "?" && RequestResponse != null)
                 RequestResponse("<Request>UploadMethod</Request>");
             else
-                m_method = GCSettings.Parse(xmlMethod).Element("Method");
+            {
+                XElement doc = GCSettings.Parse(xmlMethod);
+                m_method = doc.Element("Method");
+                string address = (string)doc.Element("Configuration").Element("Address");
+                if (!string.IsNullOrEmpty(address))
+                    m_cfg.SetElementValue("Address", address);
+            }
         }
 
         public void ReturnedRequestResponse(string xmlResponse)

@@ -2,12 +2,12 @@
 // the GC driver stand-in: plain data holders for connection settings, configuration and signals.
 namespace Agilent.Analytical.WS7890.Client
 {
-    public enum ConnectionType { Network, Serial }
-    public enum OvenType { None, CapillaryGCOven }
+    public enum ConnectionType { Network }
+    public enum OvenType { CapillaryGCOven }
 
     public enum SignalSourceModuleID
     {
-        Undefined = 0, InstrumentAccessSupervisor = 1, FlameIonizationDetector1 = 2, FlameIonizationDetector2 = 3,
+        InstrumentAccessSupervisor = 1, FlameIonizationDetector1 = 2, FlameIonizationDetector2 = 3,
         FlameIonizationDetector3 = 4, FlameIonizationDetector4 = 5, OvenForColumn = 9, VialEject = 10
     }
 

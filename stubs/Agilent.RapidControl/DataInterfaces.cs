@@ -15,18 +15,17 @@ namespace Agilent.RapidControl.DataInterfaces
 
     public interface IRCInjectionType
     {
-        string InjectionVial { get; set; }
-        double InjectionVolume { get; set; }
-        string OnSampleIDMismatch { get; set; }
-        string SampleID { get; set; }
-        bool VolumeSpecified { get; set; }
+        string InjectionVial { get; }
+        double InjectionVolume { get; }
+        string OnSampleIDMismatch { get; }
+        string SampleID { get; }
+        bool VolumeSpecified { get; }
     }
 
     public interface IRCInjectorType
     {
-        IRCInjectionType Injection { get; set; }
+        IRCInjectionType Injection { get; }
         string InjectorTypeID { get; }
-        IRCInjectionType NextInjection { get; set; }
     }
 
     public interface IRCInjectionInfo
@@ -64,9 +63,6 @@ namespace Agilent.RapidControl.DataInterfaces
 
     public interface IRCChromTraceRunInfo : IRCTraceRunInfoBase, IRCTraceInfoEx
     {
-        new string TraceName { get; }
-        new double SampleFreq { get; }
-        new double YAxisMult { get; }
         double RunTime { get; }
         double RunDelayTime { get; }
         Agilent.RapidControl.DataCompareInterfaces.IRCSignalAssociation SignalAssociation { get; }
@@ -106,11 +102,7 @@ namespace Agilent.RapidControl.DataInterfaces
 
     public interface IRCConnectionInfo
     {
-        string Address { get; set; }
-        string Details { get; set; }
-        bool SharedPort { get; set; }
-        string SubAddress { get; set; }
-        string Type { get; set; }
+        string Address { get; }
     }
 }
 

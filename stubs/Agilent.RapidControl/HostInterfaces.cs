@@ -7,7 +7,7 @@ using Agilent.RapidControl.Types;
 
 namespace Agilent.RapidControl.GenericInterfaces
 {
-    public enum EUIMode { Modal, Modeless }
+    public enum EUIMode { Modeless }
     public enum EItemCheckState { Unchecked, Checked, Indeterminate }
 
     public interface IRCGenericIF
@@ -91,8 +91,8 @@ namespace Agilent.RapidControl.ResourceInterfaces
 
     public interface IRCResourceResult
     {
-        EResourceResult ResourceResult { get; set; }
-        string ResultString { get; set; }
+        EResourceResult ResourceResult { get; }
+        string ResultString { get; }
     }
 }
 

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraCharts
 {
-    public enum ScaleType { Qualitative, Numerical, DateTime }
+    public enum ScaleType { Numerical }
 
     public class ChartControl : Control, ISupportInitialize
     {

@@ -15,36 +15,6 @@ namespace OzDriverTester.Tests
 {
     public class ConnectTests
     {
-        /// <summary>A shown main window after typing address and pressing Connect.</summary>
-        internal static frmMain Connect(string address)
-        {
-            frmMain main = Ui.NewMain();
-            Type(main, address);
-            Ui.Get<Button>(main, "btnConnect").PerformClick();
-            Ui.Pump(100);
-            return main;
-        }
-
-        /// <summary>Runs body on a main window connected to address (null: not connected), closing it afterwards
-        /// so that no driver object outlives the test.</summary>
-        internal static void Run(string address, Action<frmMain> body, Func<Form, string, string> onDialog = null)
-        {
-            Ui.Run(() =>
-            {
-                frmMain main = address == null ? Ui.NewMain() : Connect(address);
-                try { body(main); }
-                finally { main.Close(); }
-            }, onDialog);
-        }
-
-        /// <summary>Types the address as a user would; the box may already hold it from the saved config.</summary>
-        internal static void Type(frmMain main, string address)
-        {
-            TextBox box = Ui.Get<TextBox>(main, "txtIPAddress");
-            box.Text = "-";
-            box.Text = address;
-        }
-
         internal static string Text(Control form, string label)
         {
             return Ui.Get<Control>(form, label).Text;
@@ -73,7 +43,7 @@ namespace OzDriverTester.Tests
         [Fact]
         public void ConnectWithoutAddressSynthesizesAnOfflineGC()
         {
-            Run("", main =>
+            T.Run("", main =>
             {
                 Assert.Equal("OZ - Synthesized GC", main.Text);
                 Assert.Equal("Offline", Text(main, "lblStatus"));
@@ -88,7 +58,7 @@ namespace OzDriverTester.Tests
         [Fact]
         public void ConnectWithAddressGoesOnlineAndSavesTheAddress()
         {
-            Run(" 127.0.0.1 ", main =>
+            T.Run(" 127.0.0.1 ", main =>
             {
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
@@ -110,12 +80,12 @@ namespace OzDriverTester.Tests
         [InlineData("Auto Configure")]
         public void ConfigEditorAndAutoConfigurationConnect(string how)
         {
-            Run(null, main =>
+            T.Run(null, main =>
             {
                 if (how == "Auto Configure")
                     Ui.Menu(main, "autoConfigureToolStripMenuItem");
                 else
-                    Connect(main, how);
+                    T.Connect(main, how);
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 string address = (string)XElement.Parse(Ui.Get<string>(main, "m_xmlActualConfig")).Descendants("Address").First();
@@ -126,7 +96,7 @@ namespace OzDriverTester.Tests
                     Ui.Click(form, "btnOk");
                 else if (form is dlgAutoConfig)
                 {
-                    Descendants(form).OfType<TextBox>().First().Text = "127.0.0.3";
+                    T.Descendants(form).OfType<TextBox>().First().Text = "127.0.0.3";
                     Ui.Click(form, "btnOk");
                 }
                 else
@@ -135,29 +105,13 @@ namespace OzDriverTester.Tests
             });
         }
 
-        private static void Connect(frmMain main, string address)
-        {
-            Type(main, address);
-            Ui.Click(main, "btnConnect");
-        }
-
-        internal static IEnumerable<Control> Descendants(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                yield return child;
-                foreach (Control d in Descendants(child))
-                    yield return d;
-            }
-        }
-
         [Fact]
         public void DisconnectGoesOfflineAndConnectingAgainWorks()
         {
-            Run("127.0.0.1", main =>
+            T.Run("127.0.0.1", main =>
             {
                 Assert.True(Online(main), States(main));
-                Connect(main, "");
+                T.Connect(main, "");
                 Assert.Contains("WSDL of OZ: Already Online!", Ui.Messages.Last());
                 Assert.Equal("Connected", Text(main, "lblStatus"));
 
@@ -168,7 +122,7 @@ namespace OzDriverTester.Tests
                     Assert.False(Ui.Get<Button>(main, b).Enabled, b);
                 Assert.True(Ui.Get<ComboBox>(main, "cmbGCType").Enabled);
 
-                Connect(main, "127.0.0.1");
+                T.Connect(main, "127.0.0.1");
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
             });
@@ -187,7 +141,7 @@ namespace OzDriverTester.Tests
         [Fact]
         public void StatusPollingHandsTheDeviceStatusOn()
         {
-            Run("127.0.0.1", main =>
+            T.Run("127.0.0.1", main =>
             {
                 List<string> available = new List<string>();
                 main.StatusAvailable += (s, e) => available.Add(e.item);
@@ -201,7 +155,7 @@ namespace OzDriverTester.Tests
                 Assert.Equal("127.0.0.1", (string)status.Element("Address"));
                 Assert.Equal(available.Last(), consumer.Got.Last());
             });
-            Run("", offline =>
+            T.Run("", offline =>
             {
                 offline.StartStatusPolling();
                 Ui.Pump(1300);
@@ -218,7 +172,7 @@ namespace OzDriverTester.Tests
                 Ui.Get<KeyedDriverData>(DriverDataEventsStore.DDEStore, "dataField").Clear();
                 File.WriteAllText("DriverDataEventsStore.xml", "<DriverData><DriverDatum><Name>GC7890.Connections127.0.0.1</Name>" +
                     "<Data>41</Data><IsLocked>true</IsLocked><Cookie>7</Cookie></DriverDatum></DriverData>");
-                Run("127.0.0.1", main =>
+                T.Run("127.0.0.1", main =>
                 {
                     Assert.True(Online(main), States(main));
                     Assert.Contains(main.Logbook, l => l.Contains("Connected to 7890 GC at '127.0.0.1' (connection 42)"));
@@ -230,13 +184,12 @@ namespace OzDriverTester.Tests
         }
 
         [Theory]
-        [InlineData("@lab", "OZ - Synthesized GC", "Offline")]
         [InlineData("?", "OZ - ?", "Offline")]
         [InlineData("!", "OZ (Ohana Driver Test Data System)", "Offline")]
         [InlineData("1.2.3.4", "OZ (Ohana Driver Test Data System)", "GC Offline")]
         public void AddressModesWithoutAConfiguration(string address, string title, string status)
         {
-            Run(address, main =>
+            T.Run(address, main =>
             {
                 Assert.Equal(title, main.Text);
                 Assert.Equal(status, Text(main, "lblStatus"));

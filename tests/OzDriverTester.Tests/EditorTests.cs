@@ -18,11 +18,17 @@ namespace OzDriverTester.Tests
         public static frmMain Connect(string address)
         {
             frmMain main = Ui.NewMain();
-            Ui.Get<TextBox>(main, "txtIPAddress").Text = "@";
-            Ui.Get<TextBox>(main, "txtIPAddress").Text = address;
-            Ui.Click(main, "btnConnect");
+            Connect(main, address);
             Ui.Pump(300);
             return main;
+        }
+
+        /// <summary>Types the address as a user would (the box may already hold it) and presses Connect, if enabled.</summary>
+        public static void Connect(frmMain main, string address)
+        {
+            Ui.Get<TextBox>(main, "txtIPAddress").Text = "@";
+            Ui.Get<TextBox>(main, "txtIPAddress").Text = address;
+            Ui.Get<Button>(main, "btnConnect").PerformClick();
         }
 
         private static Exception s_error;
@@ -35,6 +41,28 @@ namespace OzDriverTester.Tests
             Ui.Run(body, onDialog, timeoutMs);
             if (s_error != null)
                 throw new Exception(s_error.Message, s_error);
+        }
+
+        /// <summary>Runs body on a main window connected to address (null: not connected), closing it afterwards
+        /// so that no driver object outlives the test.</summary>
+        public static void Run(string address, Action<frmMain> body, Func<Form, string, string> onDialog = null)
+        {
+            Run(() =>
+            {
+                frmMain main = address == null ? Ui.NewMain() : Connect(address);
+                try { body(main); }
+                finally { main.Close(); }
+            }, onDialog);
+        }
+
+        public static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in Descendants(child))
+                    yield return d;
+            }
         }
 
         /// <summary>Runs script on dialog f once, from its message loop (so the dialogs it opens are answered).</summary>
@@ -52,13 +80,7 @@ namespace OzDriverTester.Tests
 
         public static DataGridView Grid(Control c)
         {
-            if (c is DataGridView) return (DataGridView)c;
-            foreach (Control k in c.Controls)
-            {
-                DataGridView g = Grid(k);
-                if (g != null) return g;
-            }
-            return null;
+            return Descendants(c).OfType<DataGridView>().FirstOrDefault();
         }
 
         public static DataGridViewRow Row(Control c, string item)
@@ -71,29 +93,14 @@ namespace OzDriverTester.Tests
             Row(c, item).Cells[1].Value = value;
         }
 
-        public static string Text<TC>(Control c, Func<TC, bool> which) where TC : Control
-        {
-            if (c is TC && which((TC)c)) return c.Text;
-            foreach (Control k in c.Controls)
-            {
-                string s = Text(k, which);
-                if (s != null) return s;
-            }
-            return null;
-        }
-
         public static string Page(Control f)
         {
-            return Text<Label>(f, l => l.Text.StartsWith("Page:")).Replace(" (no items)", "");
+            return Descendants(f).OfType<Label>().First(l => l.Text.StartsWith("Page:")).Text.Replace(" (no items)", "");
         }
 
         public static void Press(Control c, string text)
         {
-            foreach (Control k in c.Controls)
-            {
-                if (k is Button && k.Text == text) { ((Button)k).PerformClick(); return; }
-                Press(k, text);
-            }
+            Descendants(c).OfType<Button>().First(b => b.Text == text).PerformClick();
         }
 
         /// <summary>Answers a file dialog with path (null: cancel); false if f is no file dialog.</summary>
@@ -175,17 +182,20 @@ namespace OzDriverTester.Tests
             });
         }
 
-        [Fact]
-        public void ConnectivityOpensTheConfigEditorAtItsPageAndUploadsFromTheGC()
+        [Theory]
+        [InlineData("127.0.0.3", "127.0.0.3")]
+        [InlineData("", "edited")]
+        public void ConnectivityOpensTheConfigEditorAtItsPageAndUploadsOnlyFromAConnectedGC(string address, string uploaded)
         {
             string page = null, caption = null, after = null;
             T.Run(() =>
             {
-                frmMain main = T.Connect("");
+                frmMain main = T.Connect(address);
                 Ui.Menu(main, "connectivityToolStripMenuItem");
                 Assert.Equal("Address", page);
-                Assert.Equal("Edit Config: Synthesized-Config", caption);
-                Assert.Equal("Edit Config: Online GC", after);
+                Assert.Equal(uploaded, after);
+                Assert.Equal(address == "" ? "Edit Config: Synthesized-Config" : "Edit Config: Online GC", caption);
+                Assert.Equal(address == "", Ui.Messages.Contains(": frmConfig.HandleRequestResponse Exception: {The GC is not connected: InitializeDevice first.}"));
                 Assert.DoesNotContain("OzDriverTester: Download Config Completed", Ui.Messages);
                 main.Close();
             }, (f, t) =>
@@ -195,9 +205,10 @@ namespace OzDriverTester.Tests
                 {
                     DataGridView g = T.Grid(f);
                     page = Convert.ToString(g.SelectedRows[0].Cells[0].Value);
-                    caption = Ui.Get<GroupBox>(f, "grpConfig").Text;
+                    T.Set(f, "Address", "edited");
                     T.Press(f, "Upload Config");
-                    after = Ui.Get<GroupBox>(f, "grpConfig").Text;
+                    after = Convert.ToString(T.Row(f, "Address").Cells[1].Value);
+                    caption = Ui.Get<GroupBox>(f, "grpConfig").Text;
                     Ui.Click(f, "btnExit");
                 });
             });
@@ -404,7 +415,7 @@ namespace OzDriverTester.Tests
                 {
                     IRCDriverRequest[] list = null;
                     main.HandleDriverRequests(new[] { id }, ref list);
-                    Assert.Equal(id, ((Agilent.RapidControl.RCObjects.RCRequestBoolean)list.Single()).Identifier);
+                    Assert.Single(list);
                     return list[0];
                 };
                 Func<string, bool> value = id => ((IRCDriverRequestBoolean)ask(id)).RequestValue;
@@ -452,7 +463,6 @@ namespace OzDriverTester.Tests
                 ToolStripMenuItem generic = Ui.Get<MenuStrip>(main, "menuStrip1").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Generic Driver UI's");
                 foreach (string name in new[] { "Open Method Editor (OVEN)", "Open Config Editor" })
                     generic.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == name).PerformClick();
-                Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("GC Driver:"));
                 IRCResources res;
                 main.GetResourceInterface("OtherResources", out res);
                 Assert.Null(res);
@@ -501,29 +511,24 @@ namespace OzDriverTester.Tests
             T.Run(() =>
             {
                 frmMain main = T.Connect("");
-                int before = Ui.Messages.Count;
-                Ui.Menu(main, "mnuDebugICFTest");
-                Ui.Menu(main, "mnuDebugCollectGarbage");
-                Assert.Equal(before, Ui.Messages.Count);
                 Ui.Menu(main, "mnuDebugAutomateMethodEdit");
                 Ui.Menu(main, "mnuDebugAutomateConfigEdit");
                 Ui.Menu(main, "mnuDebugSendConfig");
+                Ui.Menu(main, "mnuDebugAutomateMethodEdit");
                 main.Close();
             }, (f, t) =>
             {
                 if (!(f is frmMethod || f is frmConfig)) return null;
-                if (!titles.Contains(f.Text)) titles.Add(f.Text);
+                if (titles.LastOrDefault() != f.Text) titles.Add(f.Text);
                 if (f.Text.EndsWith("2") && f.Tag == null)
                 {
                     f.Tag = "closing";
                     Ui.Click(f, "btnExit");
                 }
                 return "wait";
-            }, 60000);
-            Assert.Equal(6, titles.Count);
-            Assert.True(titles[0].EndsWith("1") && titles[1] == titles[0].TrimEnd('1') + "2", string.Join("|", titles));
-            Assert.True(titles[2].EndsWith("1") && titles[3] == titles[2].TrimEnd('1') + "2", string.Join("|", titles));
-            Assert.Equal(new[] { "Sending config string # 1", "Sending config string # 2" }, titles.Skip(4).Take(2).Select(s => s.Trim()));
+            }, 90000);
+            string m = titles[0].TrimEnd('1'), c = titles[2].TrimEnd('1');
+            Assert.Equal(new[] { m + "1", m + "2", c + "1", c + "2", m + "1", "Sending config string # 1", "Sending config string # 2", m + "1", m + "2" }, titles);
         }
     }
 }

@@ -185,9 +185,29 @@ namespace OzDriverTester.Tests
                 Assert.Contains("Flush", top.Items[top.Items.Count - 1].ToString());
                 Assert.True(Ui.WaitFor(() => Ui.Get<Label>(main, "lblReadyState").Text == "NotReady", 3000));
                 item("Sample Prep").PerformClick();
-                Assert.DoesNotContain(Ui.Messages, m => !m.StartsWith("OzDriverTester: No Previous"));
+                Assert.Equal("Took a sample-prep program of 0 step(s)", ((Agilent.RapidControl.GenericInterfaces.IRCGenericItem)item("Sample Prep").Tag).Description);
                 main.Close();
             });
+        }
+
+        [Fact]
+        public void GenericItemsAskTheHostToOpenEditorsAndForTheGCsAnswer()
+        {
+            List<string> editors = new List<string>();
+            T.Run(() =>
+            {
+                frmMain main = T.Connect("127.0.0.3");
+                foreach (string name in new[] { "Method Editor at INLET", "Config Editor", "Upload Config" })
+                    GenericMenu(main).DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == name).PerformClick();
+                Assert.Contains(Ui.Messages, m => m.StartsWith("GC Response: <GCSettings>") && m.Contains("<Address>127.0.0.3</Address>"));
+                main.Close();
+            }, (f, t) =>
+            {
+                if (f is frmMethod) editors.Add("method " + T.Page(f));
+                if (f is frmConfig) editors.Add("config");
+                return null;
+            });
+            Assert.Equal(new[] { "method Page: INLET", "config" }, editors);
         }
 
         [Fact]
@@ -200,7 +220,7 @@ namespace OzDriverTester.Tests
                 Ui.Call(main, "SetupGenericMenus");
                 Ui.Click(main, "btnDisconnect");
                 Ui.Click(main, "btnConnect");
-                Assert.Equal(5, GenericMenu(main).DropDownItems.Count);
+                Assert.Equal(8, GenericMenu(main).DropDownItems.Count);
                 Assert.Single(Ui.Get<List<Agilent.RapidControl.GenericInterfaces.IRCGenericItemStatus>>(main, "m_genericStatusConsumers"));
                 main.Close();
             });

@@ -38,7 +38,7 @@ namespace OzDriverTester.Tests
             File.WriteAllText(csv, "earlier" + Environment.NewLine);
             try
             {
-                ConnectTests.Run("127.0.0.1", main =>
+                T.Run("127.0.0.1", main =>
                 {
                     Ui.Click(main, "btnCollectMonitorTrace");
                     Control top = Ui.Get<Control>(main, "grpTopArea"), bottom = Ui.Get<Control>(main, "grpBottomArea");
@@ -76,8 +76,8 @@ namespace OzDriverTester.Tests
                 {
                     if (msg != null || !(form.GetType().FullName ?? "").Contains("DialogForm"))
                         return null;
-                    ConnectTests.Descendants(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
-                    ConnectTests.Descendants(form).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    T.Descendants(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = csv;
+                    T.Descendants(form).OfType<Button>().First(b => b.Text == "Open").PerformClick();
                     return "";
                 });
             }
@@ -113,6 +113,20 @@ namespace OzDriverTester.Tests
             });
         }
 
+        [Fact]
+        public void HastyPlotKeepsItsFrequencyAcrossInit()
+        {
+            Ui.Run(() =>
+            {
+                HastyPlot plot = new HastyPlot();
+                plot.SetNewFrequency(10);
+                plot.Init();
+                plot.AddPoints(new double[] { 1, 2 });
+                Assert.Equal(10, plot.SampleFrequency);
+                Assert.Equal(1200, Ui.Get<double[]>(plot, "m_arDataPoints").Length);
+            });
+        }
+
         /// <summary>The stand-in controller with monitor data set by the test.</summary>
         private class FixedTrace : GCController, IRCControlMonitorTrace
         {
@@ -141,7 +155,7 @@ namespace OzDriverTester.Tests
         [Fact]
         public void FirstBlockIsTrimmedAndEveryBlockScaled()
         {
-            ConnectTests.Run(null, main =>
+            T.Run(null, main =>
             {
                 FixedTrace gc = new FixedTrace();
                 Ui.Set(main, "m_gcRCControl", gc);
@@ -190,7 +204,7 @@ namespace OzDriverTester.Tests
         [Fact]
         public void FormatDataPointsScalesInPlaceFiveToALine()
         {
-            ConnectTests.Run(null, main =>
+            T.Run(null, main =>
             {
                 Ui.Set(main, "m_signalScaling", 10.0);
                 double[] twelve = Enumerable.Range(1, 12).Select(i => (double)i).ToArray();

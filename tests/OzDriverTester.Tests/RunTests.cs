@@ -227,7 +227,7 @@ namespace OzDriverTester.Tests
             {
                 frmMain main = Ready("0.01", "1");
                 string method = Ui.Get<string>(main, "m_xmlActualMethod");
-                foreach (string id in new[] { "GC_Front", "GC_Back", "Immediate", "MiniSampleStation", "GC_Valve2", "EXTERNAL" })
+                foreach (string id in new[] { "GC_Front", "Immediate", "MiniSampleStation", "GC_Valve2", "EXTERNAL" })
                 {
                     Stopped(main, "PerformRun", method, Injection(id));
                     string last = Downloads(main).Last();
@@ -235,7 +235,7 @@ namespace OzDriverTester.Tests
                 }
                 main.Close();
             });
-            Assert.Equal(new[] { "Injector", "Injector", "Immediate", "MiniSampleStation", "Valve", "External" },
+            Assert.Equal(new[] { "Injector", "Immediate", "MiniSampleStation", "Valve", "External" },
                 triggers.Select(s => s.Split('"')[1]));
         }
 

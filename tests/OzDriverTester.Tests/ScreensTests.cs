@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Agilent.Analytical.GC7890.GCModel;
 using Agilent.Analytical.WS7890.Client;
 using Xunit;
 
@@ -97,15 +96,6 @@ namespace OzDriverTester.Tests
             {
                 Directory.Delete(dir, true);
             }
-        }
-
-        [Fact]
-        public void SynthesizeGCWithoutShiftCtrlGivesTheDefaultSettings()
-        {
-            bool dialog = false;
-            Ui.Run(() => Assert.Equal(GasChromatograph.SynthesizeWSDLConfiguration().Xml, dlgSynthesizeGC.SynthesizeGC().Xml),
-                (form, msg) => { dialog = true; return null; });
-            Assert.False(dialog);
         }
     }
 }

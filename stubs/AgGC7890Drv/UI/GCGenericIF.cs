@@ -1,8 +1,10 @@
 // Stand-in for the GC driver's generic items: a device status window, a direct-control action,
-// actions that ask the host to open its editors, and a sample-prep (pretreatment) item.
+// actions that ask the host to open its editors or to answer requests, and a sample-prep (pretreatment) item.
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.DriverStorageInterfaces;
 using Agilent.RapidControl.GenericInterfaces;
 using Agilent.RapidControl.InterfaceAccess;
@@ -39,7 +41,9 @@ namespace Agilent.Analytical.GC7890.Driver
         {
             if (m_items == null)
                 m_items = new IRCGenericItemBase[] { new StatusItem(this), new FlushItem(this), new ResourceItem(this, "OpenMethodUI", "OVEN"),
-                    new ResourceItem(this, "OpenConfigUI", "CONNECTIVITY"), new PretreatItem() };
+                    new ResourceItem(this, "OpenConfigUI", "CONNECTIVITY"), new RequestItem(this, "Method Editor at INLET", "QIMEINL2"),
+                    new RequestItem(this, "Config Editor", "QIMECfg0"), new RequestItem(this, "Upload Config", "<Request>UploadConfig</Request>"),
+                    new PretreatItem() };
             items = m_items;
         }
 
@@ -144,6 +148,37 @@ namespace Agilent.Analytical.GC7890.Driver
                 IRCResourceResult result = resources.ExecuteResourceAction(m_resource, new KeyValues(new KeyValue(m_page)), out outParameters);
                 if (result.ResourceResult != EResourceResult.RESOURCEOK)
                     MessageBox.Show(string.Format("{0}: {1} {2}", m_resource, result.ResourceResult, result.ResultString), "GC Driver");
+            }
+        }
+
+        // Raises DriverRequest with a QIME identifier, or RequestResponse with an XML request.
+        private class RequestItem : Item, IRCGenericItemAction
+        {
+            private GCGenericIF m_owner;
+            private string m_request;
+
+            public RequestItem(GCGenericIF owner, string name, string request)
+            {
+                m_owner = owner;
+                m_request = request;
+                Name = name;
+                Description = "Asks the host for " + request;
+            }
+
+            public void Execute()
+            {
+                IRCDriverRequest[] answers = null;
+                try
+                {
+                    if (!m_request.StartsWith("<"))
+                        m_owner.DriverRequest?.Invoke(new[] { m_request }, ref answers);
+                    else
+                        m_owner.RequestResponse?.Invoke(m_request);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "GC Driver");
+                }
             }
         }
 

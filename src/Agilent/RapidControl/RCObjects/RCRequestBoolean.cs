@@ -8,20 +8,13 @@ namespace Agilent.RapidControl.RCObjects
     /// </summary>
     public class RCRequestBoolean : IRCDriverRequestBoolean
     {
-        private string m_identifier;
         private EDriverRequestReturnValue m_returnValue;
         private bool m_requestValue;
 
         public RCRequestBoolean(string identifier, EDriverRequestReturnValue returnValue, bool requestValue)
         {
-            m_identifier = identifier;
             m_returnValue = returnValue;
             m_requestValue = requestValue;
-        }
-
-        public string Identifier
-        {
-            get { return m_identifier; }
         }
 
         public EDriverRequestReturnValue ReturnValue
