@@ -98,6 +98,17 @@ namespace OzDriverTester.Tests
             return Descendants(f).OfType<Label>().First(l => l.Text.StartsWith("Page:")).Text.Replace(" (no items)", "");
         }
 
+        /// <summary>Records each editor that opens ("method Page: ..." or "config"), leaving it to be closed.</summary>
+        public static Func<Form, string, string> Editors(List<string> editors)
+        {
+            return (f, t) =>
+            {
+                if (f is frmMethod) editors.Add("method " + Page(f));
+                if (f is frmConfig) editors.Add("config");
+                return null;
+            };
+        }
+
         public static void Press(Control c, string text)
         {
             Descendants(c).OfType<Button>().First(b => b.Text == text).PerformClick();
@@ -444,12 +455,7 @@ namespace OzDriverTester.Tests
                 main.HandleDriverRequests(new string[0], ref kept);
                 Assert.Empty(kept);
                 main.Close();
-            }, (f, t) =>
-            {
-                if (f is frmMethod) editors.Add("method " + T.Page(f));
-                if (f is frmConfig) editors.Add("config");
-                return null;
-            });
+            }, T.Editors(editors));
             Assert.Equal(new[] { "method Page: DETECTOR", "config" }, editors);
         }
 
@@ -472,12 +478,7 @@ namespace OzDriverTester.Tests
                 r = main.ExecuteResourceAction("OpenConfigUI", new KeyValues(), out outs);
                 Assert.Equal(EResourceResult.RESOURCEEXCEPTION, r.ResourceResult);
                 main.Close();
-            }, (f, t) =>
-            {
-                if (f is frmMethod) editors.Add("method " + T.Page(f));
-                if (f is frmConfig) editors.Add("config");
-                return null;
-            });
+            }, T.Editors(editors));
             Assert.Equal(new[] { "method Page: OVEN", "config" }, editors);
         }
 

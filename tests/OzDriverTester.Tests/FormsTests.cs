@@ -201,12 +201,7 @@ namespace OzDriverTester.Tests
                     GenericMenu(main).DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == name).PerformClick();
                 Assert.Contains(Ui.Messages, m => m.StartsWith("GC Response: <GCSettings>") && m.Contains("<Address>127.0.0.3</Address>"));
                 main.Close();
-            }, (f, t) =>
-            {
-                if (f is frmMethod) editors.Add("method " + T.Page(f));
-                if (f is frmConfig) editors.Add("config");
-                return null;
-            });
+            }, T.Editors(editors));
             Assert.Equal(new[] { "method Page: INLET", "config" }, editors);
         }
 
