@@ -253,6 +253,7 @@ namespace OzDriverTester
                 // gives 2400 points. Setting this again discards any data already acquired.
                 m_pointsExpected = (int)(m_chromTraceRunInfo.RunTime * m_chromTraceRunInfo.SampleFreq);
                 m_dataPoints = new double[m_pointsExpected];
+                m_pointsAcquired = 0;
             }
         }
 

@@ -120,8 +120,9 @@ namespace OzDriverTester
             // At 50 samples per second the buffer holds 50 * 60 * 2 = 6000 points.
             m_nFrequency = SamplesPerSecond;
 
-            // Allocate sufficient space for a two-minute run.
+            // Allocate sufficient space for a two-minute run. The new buffer starts empty.
             m_arDataPoints = new double[m_nFrequency * 60 * 2/*minutes*/];
+            m_nNbrValidPoints = 0;
             this.Invalidate();
             tracer.TraceEvent(TraceEventType.Information, (int)Trace.Points,
                 "SetNewFrequency() exiting");
@@ -435,10 +436,11 @@ namespace OzDriverTester
                     }
                 }
 
-                // Plot the last range
-                PlotTheLines(drawPane, drawingPen, nLeftRangePoint,
-                    nMinRange, nMaxRange,
-                    nRightXCoordPoint, nMinVertMapPos, nMaxVertMapPos);
+                // Plot the last range, when the new points reached a new pixel column.
+                if (bFirstNewPointFound)
+                    PlotTheLines(drawPane, drawingPen, nLeftRangePoint,
+                        nMinRange, nMaxRange,
+                        nRightXCoordPoint, nMinVertMapPos, nMaxVertMapPos);
 
             }   // using Pen.
             tracer.TraceEvent(TraceEventType.Information, (int)Trace.Points,

@@ -28,8 +28,7 @@ namespace OzDriverTester
 
             if (Control.ModifierKeys == (Keys.Shift | Keys.Control))
             {
-                dlgSynthesizeGC dlg = new dlgSynthesizeGC();
-
+                using (dlgSynthesizeGC dlg = new dlgSynthesizeGC())
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     List<DeviceTypeID> newInlets = new List<DeviceTypeID>();

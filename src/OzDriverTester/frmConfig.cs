@@ -232,17 +232,24 @@ namespace OzDriverTester
                 theDialog.FileName = m_CONFIGFILENAME;
                 if (theDialog.ShowDialog() == DialogResult.OK)
                 {
-                    m_strConfigFileName = theDialog.FileName;
-                    m_strFilePath = Path.GetDirectoryName(m_strConfigFileName);
-                    OzUtils.WriteXmlStringToFile(newXml, m_strConfigFileName);
-                    grpConfig.Text = string.Format("Edit Config: Filename {{{0}}}", m_strConfigFileName);
+                    try
+                    {
+                        m_strConfigFileName = theDialog.FileName;
+                        m_strFilePath = Path.GetDirectoryName(m_strConfigFileName);
+                        OzUtils.WriteXmlStringToFile(newXml, m_strConfigFileName);
+                        grpConfig.Text = string.Format("Edit Config: Filename {{{0}}}", m_strConfigFileName);
 
-                    // store this path for later use
-                    System.Configuration.Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                    cfg.AppSettings.Settings.Remove(m_LASTFILEPATHKEY);
-                    cfg.AppSettings.Settings.Add(m_LASTFILEPATHKEY, m_strFilePath);
-                    cfg.Save(ConfigurationSaveMode.Modified);
-                    ConfigurationManager.RefreshSection("appSettings");
+                        // store this path for later use
+                        System.Configuration.Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                        cfg.AppSettings.Settings.Remove(m_LASTFILEPATHKEY);
+                        cfg.AppSettings.Settings.Add(m_LASTFILEPATHKEY, m_strFilePath);
+                        cfg.Save(ConfigurationSaveMode.Modified);
+                        ConfigurationManager.RefreshSection("appSettings");
+                    }
+                    catch (Exception exc)
+                    {
+                        MessageBox.Show("Error: Could not write file to disk. Original error: " + exc.Message);
+                    }
                 }
             }
         }
@@ -292,6 +299,7 @@ namespace OzDriverTester
             // unhook the events.
             m_configUI.RequestResponse -= HandleRequestResponse;
             m_configUI.DriverRequest -= HandleDriverRequest;
+            DriverDataEventsStore.dde_UnSubscribe(m_configUI);
 
             // Unlike Ok, this leaves m_xmlConfig as it was, so an OK result here does not carry
             // the editor's edits.
@@ -639,8 +647,8 @@ namespace OzDriverTester
 
         public static void Show(string display, string caption)
         {
-            DisplayBox dialog = new DisplayBox(display, caption);
-            dialog.ShowDialog();
+            using (DisplayBox dialog = new DisplayBox(display, caption))
+                dialog.ShowDialog();
         }
     }
 

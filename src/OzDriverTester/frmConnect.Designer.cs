@@ -40,6 +40,7 @@ namespace OzDriverTester
             this.btnOK.TabIndex = 1;
             this.btnOK.Text = "OK";
             this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnConnect_Click);
             // 
             // btnCancel
             // 
@@ -49,6 +50,7 @@ namespace OzDriverTester
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // frmConnect
             // 

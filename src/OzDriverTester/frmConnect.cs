@@ -20,7 +20,7 @@ namespace OzDriverTester
         private IRCControlIFBase m_gc7890Control;
 
         // Ohana Driver configuration object
-        private GCConnectionConfiguration m_superConfig;
+        private GCConnectionConfiguration m_superConfig = new GCConnectionConfiguration();
 
         // Exposed properties for interface and configuration object
         public IRCControlIFBase GCControlIF
@@ -133,7 +133,8 @@ namespace OzDriverTester
                 // Assumptions: driver in same folder as app
 
                 ObjectHandle myConnection = Activator.CreateInstanceFrom(
-                    m_DRIVERFILENAME, "Agilent.Analytical.GC7890.Driver.GCController");
+                    Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), m_DRIVERFILENAME),
+                    "Agilent.Analytical.GC7890.Driver.GCController");
 
                 if (myConnection == null)
                 {
@@ -169,6 +170,8 @@ namespace OzDriverTester
 
                     tsOZ.TraceEvent(TraceEventType.Information, 1,
                 "Successfully completed btnConnect_Click");
+                    m_gc7890Control = myIFBase;
+                    DialogResult = DialogResult.OK;
                 }
                 else
                 {

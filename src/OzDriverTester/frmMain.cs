@@ -730,6 +730,7 @@ namespace OzDriverTester
 			else
 			{
 				f.ShowDialog(this);
+				f.Dispose();
 			}            
 		}
 
@@ -861,7 +862,9 @@ namespace OzDriverTester
             // whether synthesized or failed, leads to the offline branch below.
             if (!bForceWSDLofOzToSimulate) bForceWSDLofOzToSimulate = ConnectToGC();
 
-            if (bForceWSDLofOzToSimulate || !m_bOnlineInstanceOfOz)
+            // Driver objects that already exist, such as those the "?" address made for the config
+            // editor, are kept rather than made a second time.
+            if ((bForceWSDLofOzToSimulate || !m_bOnlineInstanceOfOz) && null == m_objRCControlIF)
                 InitializeDriverObjects();
 
             if (null != this.m_genericIF)
@@ -1759,7 +1762,8 @@ namespace OzDriverTester
             // The dialog sees the current config and method. After OK the method is read back and
             // pushed again.
             this.UpdateProcessObj();
-            if (DialogResult.OK == new dlgDriverItems(m_objRCProcessIF, m_objRCControlIF).ShowDialog())
+            using (dlgDriverItems dlg = new dlgDriverItems(m_objRCProcessIF, m_objRCControlIF))
+            if (DialogResult.OK == dlg.ShowDialog())
             {
                 IRCProcessIFMethod methodProcessor = m_objRCProcessIF as IRCProcessIFMethod;
                 if (null != methodProcessor)
@@ -1998,6 +2002,7 @@ namespace OzDriverTester
                     {
                         gcRCControl.TerminateDevice();
                         CleanUpObject(ref gcRCControl);
+                        m_bOKtoTerminateDevice = false;
                     }
                 }
             }
@@ -2178,6 +2183,7 @@ namespace OzDriverTester
                     m_gcRCControl.SetDeviceErrorState -= new ErrorStateEventHandler(this.HandleErrorStateEvent);
                     m_gcRCControl.LogError -= new LogErrorEventHandler(this.HandleLogError);
                     m_gcRCControl.DeviceNotification -= new DeviceNotificationEventHandler(this.HandleDriverDeviceNotification);
+                    this.lstTopClient.DoubleClick -= new System.EventHandler(this.lstTopClient_DoubleClick);
                     {
                         if (m_gcRCControl is IRCControlIFExtendedLogInformation)
                         {

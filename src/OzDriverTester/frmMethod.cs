@@ -148,7 +148,7 @@ namespace OzDriverTester
             {
                 m_xmlMethod = value;
                 m_bMethodDirty = false;
-                this.Text = this.Text.Replace(" *", String.Empty);
+                this.Text = this.Text.Replace(" * (Invoke)", String.Empty).Replace(" *", String.Empty);
 
                 m_gc7890MethodUI.SetMethodSettings(value);
 
@@ -844,7 +844,7 @@ namespace OzDriverTester
                 // Activate Method Resolution if the Method is Inconsistent
                 //
                 grpMethod.Text =
-                    string.Format("Edit Method: Resolving Method from Filename {0}", m_strMethodFileName);
+                    string.Format("Edit Method: Resolving Method from Filename {0}", sMethodfile);
                 // Resolution runs on the editor itself, so it is first reset to the form's own
                 // config and method; the resolved settings read back from it then replace the
                 // loaded text.

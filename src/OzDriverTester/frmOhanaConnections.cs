@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
+using System.Security;
 using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath ;
@@ -317,6 +318,9 @@ namespace OzDriverTester
 		/// </summary>
 		private void GetElements(string expression)
 		{
+			// Without the file, the info box keeps the notice that Load put there.
+			if(!File.Exists(CONNECTIONS_FILENAME))
+				return;
 			// Open the XML.
 			XPathDocument doc = new XPathDocument(CONNECTIONS_FILENAME);
 			// Create a navigator to query with XPath.
@@ -363,8 +367,8 @@ namespace OzDriverTester
 			oldTitle = selectedGCName; 
 
 			// Relies on the nav field built in Load, so it is only set if the file existed when
-			// the form loaded. The name is placed between single quotes in the XPath predicate.
-			expr = nav.Compile("/OhanaConnections/inst[name='" + selectedGCName + "']");
+			// the form loaded. The name is placed in the XPath predicate as a string literal.
+			expr = nav.Compile("/OhanaConnections/inst[name=" + XPathLiteral(selectedGCName) + "]");
 			iterator = nav.Select(expr);
 
 			if(iterator.MoveNext())
@@ -417,9 +421,9 @@ namespace OzDriverTester
 
 				XmlDocumentFragment docFrag = doc.CreateDocumentFragment();
 				docFrag.InnerXml = "<inst>" + 
-					"<name>" + cmbGCName.Text + "</name>" +
-					"<IPAddress>" + txtIPAddress.Text + "</IPAddress>" + 
-					"<location>" + txtLocation.Text + "</location>" + 
+					"<name>" + SecurityElement.Escape(cmbGCName.Text) + "</name>" +
+					"<IPAddress>" + SecurityElement.Escape(txtIPAddress.Text) + "</IPAddress>" + 
+					"<location>" + SecurityElement.Escape(txtLocation.Text) + "</location>" + 
 					"</inst>";
 
 				parent=doc.DocumentElement;
@@ -453,15 +457,15 @@ namespace OzDriverTester
 				// Uses oldTitle, the name last selected, so a name typed into the combo still
 				// finds the original entry. If no inst matches, child is null, ReplaceChild throws
 				// and the catch sets Cancel.
-				child = parent.SelectSingleNode("/OhanaConnections/inst[name='" + this.oldTitle + "']") ;
+				child = parent.SelectSingleNode("/OhanaConnections/inst[name=" + XPathLiteral(this.oldTitle) + "]") ;
 
                 // Create new element
 				XmlElement root = doc.CreateElement("inst");
 				// Keeps the name, IPAddress, location order that cmbGCName_SelectedIndexChanged
 				// reads by position.
-				root.InnerXml = "<name>" + cmbGCName.Text + "</name>" +
-					"<IPAddress>" + txtIPAddress.Text + "</IPAddress>" +
-					"<location>" + txtLocation.Text + "</location>"; 
+				root.InnerXml = "<name>" + SecurityElement.Escape(cmbGCName.Text) + "</name>" +
+					"<IPAddress>" + SecurityElement.Escape(txtIPAddress.Text) + "</IPAddress>" +
+					"<location>" + SecurityElement.Escape(txtLocation.Text) + "</location>"; 
 
 				// Replace the old configuration node with the new values 
 				parent.ReplaceChild(root, child); 
@@ -474,6 +478,7 @@ namespace OzDriverTester
 			catch(Exception ex)
 			{
 				Console.WriteLine("Exception: {0}", ex.ToString()); 
+				MessageBox.Show(ex.Message, "Configure your Ohana");
 				this.DialogResult = DialogResult.Cancel; 
 			}
 
@@ -496,7 +501,7 @@ namespace OzDriverTester
 				parent = doc.DocumentElement; 
 				// Uses the combo's current text, not oldTitle. With duplicate names, only the
 				// first matching inst is removed.
-				child = parent.SelectSingleNode("/OhanaConnections/inst[name='" + cmbGCName.Text  + "']") ;
+				child = parent.SelectSingleNode("/OhanaConnections/inst[name=" + XPathLiteral(cmbGCName.Text) + "]") ;
 
 				parent.RemoveChild(child); 
 
@@ -506,6 +511,7 @@ namespace OzDriverTester
 			catch(Exception ex)
 			{
 				Console.WriteLine("Exception: {0}", ex.ToString()); 
+				MessageBox.Show(ex.Message, "Configure your Ohana");
 				this.DialogResult = DialogResult.Cancel; 
 			}
 
@@ -516,6 +522,19 @@ namespace OzDriverTester
 		}
 		private void OnFormClosed(object sender, System.EventArgs e) 
 		{
+		}
+
+		/// <summary>
+		/// The text as an XPath string literal: in apostrophes, in quotes when it holds an
+		/// apostrophe, or joined by concat() when it holds both.
+		/// </summary>
+		private static string XPathLiteral(string text)
+		{
+			if (!text.Contains("'"))
+				return "'" + text + "'";
+			if (!text.Contains("\""))
+				return "\"" + text + "\"";
+			return "concat('" + text.Replace("'", "', \"'\", '") + "')";
 		}
 
 		private void LoadXml(string CONNECTIONS_FILENAME)

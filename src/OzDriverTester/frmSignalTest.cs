@@ -197,7 +197,7 @@ namespace OzDriverTester
 
         private void mnuFileSave_Click(object sender, EventArgs e)
         {
-            string strStatus = string.Empty;
+            string strStatus = m_xmlStringConfig;
             bool res = true;
 
             if ((res == true) && (strStatus != null))
@@ -256,6 +256,7 @@ namespace OzDriverTester
                 // Set up the full path name for the files.
                 m_strFilePath = m_frmSignalOptions.GetSignalFilePath();
                 lblFilePath.Text = m_strFilePath;
+                m_frmSignalOptions.Dispose();
             }
             catch (Exception ex)
             {
@@ -277,7 +278,7 @@ namespace OzDriverTester
 
             // The map is cleared on every click, start or stop. That keeps the Add below from
             // throwing on a duplicate handle from an earlier run. Any callback that still arrives
-            // after a stop finds no entry and throws.
+            // after a stop finds no entry: a data block is reported, a message is dropped.
             m_SignalHandleDict.Clear();
 
             if (m_bCollectingMonitorTraceData == false)
@@ -373,6 +374,12 @@ namespace OzDriverTester
                 }
                 catch (Exception ex)
                 {
+                    // A failed start closes the files it opened, so the next start can create
+                    // them again.
+                    m_swFile[I].Close();
+                    m_swFile[I] = null;
+                    m_strmMessageFile[I].Close();
+                    m_strmMessageFile[I] = null;
                     MessageBox.Show("btnCollectSignalData Error:\r\n" + ex.ToString(), "OzDriverTester");
                 }
             }
@@ -388,7 +395,15 @@ namespace OzDriverTester
                     {
                         if (m_swFile[i] != null)
                         {
-                            m_gc7890Control.StopTraceMonitoring(i);
+                            // A channel the driver fails to stop still has its files closed.
+                            try
+                            {
+                                m_gc7890Control.StopTraceMonitoring(i);
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show("btnCollectSignalData_Click Error:\r\n" + ex.ToString());
+                            }
                             m_swFile[i].Close();
                             m_swFile[i] = null;
                         }
@@ -540,6 +555,12 @@ namespace OzDriverTester
 
                 m_strmMessageFile[iSignalChannel].Write(bytes, 0, bytes.Length);
             }
+            catch (Exception e)
+            {
+                // A message that arrives after a stop cleared the map is dropped here, so the
+                // exception does not reach the driver's thread.
+                tsOZ.TraceEvent(TraceEventType.Warning, 1, "GetSignalMessage Exception: " + e.Message);
+            }
             finally
             {
                 tsOZ.TraceEvent(TraceEventType.Verbose, 1, "GetSignalMessage({0}) exiting", iSignalHandle); 
@@ -583,8 +604,10 @@ namespace OzDriverTester
                 }
                 else
                 {
-                    // The device is terminated before the driver objects are disposed.
-                    m_gc7890Control.TerminateDevice();
+                    // The device is terminated before the driver objects are disposed. Without a
+                    // connection there is no device to terminate.
+                    if (null != m_gc7890Control)
+                        m_gc7890Control.TerminateDevice();
                     CleanUpMyObjects();
                 }
             }

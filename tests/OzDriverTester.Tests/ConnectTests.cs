@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Agilent.Analytical.GC7890.Driver;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.DriverStorageInterfaces;
 using Agilent.RapidControl.GenericInterfaces;
+using Agilent.RapidControl.UI.ConfigInterfaces;
 using Xunit;
 
 namespace OzDriverTester.Tests
@@ -80,6 +83,7 @@ namespace OzDriverTester.Tests
         [InlineData("Auto Configure")]
         public void ConfigEditorAndAutoConfigurationConnect(string how)
         {
+            object edited = null;
             T.Run(null, main =>
             {
                 if (how == "Auto Configure")
@@ -90,10 +94,15 @@ namespace OzDriverTester.Tests
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 string address = (string)XElement.Parse(Ui.Get<string>(main, "m_xmlActualConfig")).Descendants("Address").First();
                 Assert.Equal(how == "?" ? "" : "127.0.0.3", address);
+                // The driver objects the config editor worked with are the ones connected.
+                Assert.Same(edited, how == "?" ? Ui.Get<object>(main, "m_objRCControlIF") : null);
             }, (form, text) =>
             {
                 if (form is frmConfig)
+                {
+                    edited = ((frmConfig)form).GcControlObject;
                     Ui.Click(form, "btnOk");
+                }
                 else if (form is dlgAutoConfig)
                 {
                     T.Descendants(form).OfType<TextBox>().First().Text = "127.0.0.3";
@@ -115,6 +124,7 @@ namespace OzDriverTester.Tests
                 Assert.Contains("WSDL of OZ: Already Online!", Ui.Messages.Last());
                 Assert.Equal("Connected", Text(main, "lblStatus"));
 
+                int doubleClick = DoubleClickHandlers(main);
                 Ui.Click(main, "btnDisconnect");
                 Assert.Equal("Offline", Text(main, "lblConnectionState"));
                 Assert.Equal("GC Offline", Text(main, "lblStatus"));
@@ -125,6 +135,26 @@ namespace OzDriverTester.Tests
                 T.Connect(main, "127.0.0.1");
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
+                Assert.Equal(doubleClick, DoubleClickHandlers(main));
+            });
+        }
+
+        private static int DoubleClickHandlers(frmMain main)
+        {
+            object key = typeof(Control).GetField("DoubleClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            EventHandlerList events = Ui.Get<EventHandlerList>(Ui.Get<ListBox>(main, "lstTopClient"), "Events");
+            return events[key].GetInvocationList().Length;
+        }
+
+        [Fact]
+        public void ConfigUIRequestDuringAConnectLeavesNoDeviceToTerminate()
+        {
+            T.Run(null, main =>
+            {
+                Ui.Set(main, "m_objConnectionInfo", new frmMain.RCConnectionInfo { Address = "127.0.0.1" });
+                Ui.Set(main, "m_gcRCConfigUIControl", Ui.Get<RCDriverObjectInfo>(main, "m_doi").MakeRCObject<IRCUIConfigControl>());
+                Ui.Call(main, "HandleConfigUIRequestResponse", "<Request>UploadConfig</Request>");
+                Assert.False(Ui.Get<bool>(main, "m_bOKtoTerminateDevice"));
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -124,6 +125,31 @@ namespace OzDriverTester.Tests
                 plot.AddPoints(new double[] { 1, 2 });
                 Assert.Equal(10, plot.SampleFrequency);
                 Assert.Equal(1200, Ui.Get<double[]>(plot, "m_arDataPoints").Length);
+            });
+        }
+
+        [Fact]
+        public void HastyPlotEmptiesAtANewFrequencyAndDrawsOnlyIntoNewColumns()
+        {
+            Ui.Run(() =>
+            {
+                HastyPlot plot = new HastyPlot { Size = new Size(220, 120) };
+                plot.SetNewFrequency(50);   // 6000 points over 198 pixels: 30 points a column
+                plot.AddPoints(Enumerable.Repeat(100.0, 100).ToArray());
+                plot.AddPoints(new[] { 100.0 });
+                using (Bitmap drawn = new Bitmap(220, 120))
+                {
+                    using (Graphics g = Graphics.FromImage(drawn))
+                        plot.PlotNewPoints(g, 100);
+                    // The last point stays in the last drawn column, so nothing is drawn.
+                    for (int x = 0; x < drawn.Width; x++)
+                        for (int y = 0; y < drawn.Height; y++)
+                            Assert.Equal(0, drawn.GetPixel(x, y).A);
+                }
+
+                plot.SetNewFrequency(1);
+                plot.AddPoints(new[] { 5.0 });
+                Assert.Equal(1, Ui.Get<int>(plot, "m_nNbrValidPoints"));
             });
         }
 

@@ -289,6 +289,11 @@ namespace OzDriverTester.Tests
             Assert.Equal(25, s.AcquiredPoints);
             Assert.Equal("Number of data points: 25\n  Minimum value: -9\n  Maximum value: 6 (12 scaled)\n  First non-zero point has index 0 and value -3", s.Summary);
             Assert.Equal("FID", s.ToString());
+
+            // New run info starts the signal over.
+            s.ChromTraceRunInfo = new RunInfo { TraceName = "FID", RunTime = 1, SampleFreq = 10, YAxisMult = 2 };
+            Assert.Equal(0, s.AcquiredPoints);
+            Assert.Empty(s.ScaledData);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Agilent.Analytical.WS7890.Client;
 using Xunit;
 
@@ -36,6 +37,64 @@ namespace OzDriverTester.Tests
                 Assert.Null(defs[3]);
                 options.Close();
             });
+        }
+
+        [Fact]
+        public void SignalTestKeepsItsConfigurationFileAndClosesAfterFailedStarts()
+        {
+            ConnectTests.InTempDir(dir => T.Run(() =>
+            {
+                string config = Path.Combine(dir, "OzOhanaConfig.xml");
+                File.WriteAllText(config, "<Config>1</Config>");
+                frmSignalTest test = new frmSignalTest();
+                test.Show();
+                Ui.Menu(test, "mnuFileLoad");
+                Ui.Menu(test, "mnuFileSave");
+                Assert.Equal("<Config>1</Config>", File.ReadAllText(config).Trim());
+
+                // Without a GC each start fails, and the form still closes.
+                Ui.Set(test, "m_strFilePath", dir);
+                Ui.Click(test, "btnCollectSignalData");
+                Ui.Click(test, "btnCollectSignalData");
+                Assert.Equal(2, Ui.Messages.Count(m => m.Contains("btnCollectSignalData Error")));
+                test.Close();
+                Assert.True(test.IsDisposed);
+            }));
+        }
+
+        [Fact]
+        public void ConnectOkCreatesTheDriverFromTheProgramsFolder()
+        {
+            ConnectTests.InTempDir(dir => T.Run(() =>
+            {
+                frmConnect connect = new frmConnect();
+                connect.Show();
+                Ui.Click(connect, "btnOK");
+                Assert.True(connect.GCControlIF != null, string.Join(" | ", Ui.Messages));
+                Assert.Equal(DialogResult.OK, connect.DialogResult);
+                connect.Close();
+            }));
+        }
+
+        [Fact]
+        public void OhanaConnectionsShowUpdateAndRemoveAnyName()
+        {
+            ConnectTests.InTempDir(dir => T.Run(() =>
+            {
+                string file = Path.Combine(dir, "OhanaConnect.xml");
+                File.WriteAllText(file, "<OhanaConnections><inst><name>Lab's GC</name><IPAddress>127.0.0.5</IPAddress><location>Bench</location></inst>"
+                    + "<inst><name>Other</name><IPAddress>127.0.0.6</IPAddress><location>Shelf</location></inst></OhanaConnections>");
+                frmOhanaConnections connections = new frmOhanaConnections();
+                connections.Show();
+                Assert.Equal("127.0.0.5", ConnectTests.Text(connections, "txtIPAddress"));
+                Ui.Get<TextBox>(connections, "txtLocation").Text = "R&D <2>";
+                Ui.Click(connections, "btnUpdateGC");
+                Assert.Equal("R&D <2>", (string)XElement.Load(file).Element("inst").Element("location"));
+                Ui.Click(connections, "btnRemoveGC");
+                Assert.Equal(new[] { "Other" }, XElement.Load(file).Elements("inst").Select(i => (string)i.Element("name")));
+                Assert.Empty(Ui.Messages);
+                connections.Close();
+            }));
         }
 
         [Fact]
