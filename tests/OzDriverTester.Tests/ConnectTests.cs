@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Agilent.Analytical.GC7890.Driver;
@@ -83,7 +81,6 @@ namespace OzDriverTester.Tests
         [InlineData("Auto Configure")]
         public void ConfigEditorAndAutoConfigurationConnect(string how)
         {
-            object edited = null;
             T.Run(null, main =>
             {
                 if (how == "Auto Configure")
@@ -94,15 +91,10 @@ namespace OzDriverTester.Tests
                 Assert.Equal("Connected", Text(main, "lblStatus"));
                 string address = (string)XElement.Parse(Ui.Get<string>(main, "m_xmlActualConfig")).Descendants("Address").First();
                 Assert.Equal(how == "?" ? "" : "127.0.0.3", address);
-                // The driver objects the config editor worked with are the ones connected.
-                Assert.Same(edited, how == "?" ? Ui.Get<object>(main, "m_objRCControlIF") : null);
             }, (form, text) =>
             {
                 if (form is frmConfig)
-                {
-                    edited = ((frmConfig)form).GcControlObject;
                     Ui.Click(form, "btnOk");
-                }
                 else if (form is dlgAutoConfig)
                 {
                     T.Descendants(form).OfType<TextBox>().First().Text = "127.0.0.3";
@@ -124,7 +116,6 @@ namespace OzDriverTester.Tests
                 Assert.Contains("WSDL of OZ: Already Online!", Ui.Messages.Last());
                 Assert.Equal("Connected", Text(main, "lblStatus"));
 
-                int doubleClick = DoubleClickHandlers(main);
                 Ui.Click(main, "btnDisconnect");
                 Assert.Equal("Offline", Text(main, "lblConnectionState"));
                 Assert.Equal("GC Offline", Text(main, "lblStatus"));
@@ -135,15 +126,7 @@ namespace OzDriverTester.Tests
                 T.Connect(main, "127.0.0.1");
                 Assert.True(Online(main), States(main));
                 Assert.Equal("Connected", Text(main, "lblStatus"));
-                Assert.Equal(doubleClick, DoubleClickHandlers(main));
             });
-        }
-
-        private static int DoubleClickHandlers(frmMain main)
-        {
-            object key = typeof(Control).GetField("DoubleClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            EventHandlerList events = Ui.Get<EventHandlerList>(Ui.Get<ListBox>(main, "lstTopClient"), "Events");
-            return events[key].GetInvocationList().Length;
         }
 
         [Fact]

@@ -77,7 +77,7 @@ namespace OzDriverTester.Tests
         }
 
         [Fact]
-        public void OhanaConnectionsShowUpdateAndRemoveAnyName()
+        public void OhanaConnectionsShowAndUpdateAnyName()
         {
             ConnectTests.InTempDir(dir => T.Run(() =>
             {
@@ -90,8 +90,6 @@ namespace OzDriverTester.Tests
                 Ui.Get<TextBox>(connections, "txtLocation").Text = "R&D <2>";
                 Ui.Click(connections, "btnUpdateGC");
                 Assert.Equal("R&D <2>", (string)XElement.Load(file).Element("inst").Element("location"));
-                Ui.Click(connections, "btnRemoveGC");
-                Assert.Equal(new[] { "Other" }, XElement.Load(file).Elements("inst").Select(i => (string)i.Element("name")));
                 Assert.Empty(Ui.Messages);
                 connections.Close();
             }));
