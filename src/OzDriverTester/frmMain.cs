@@ -75,7 +75,7 @@ namespace OzDriverTester
         private IRCUIConfigControl m_gcRCConfigUIControl = null;
         private frmStatus m_frmStatus = null;
 
-        private TastyPlot m_myHastyPlot = null;
+        private TastyPlot m_myTastyPlot = null;
         private TextBox m_txtDataPoints = null;
 
         private Timer m_tmrGetData = null;
@@ -209,12 +209,12 @@ namespace OzDriverTester
 
         private void mnuDebugICFTest_Click(object sender, System.EventArgs e)
         {
-            string xmlPretreatConfig;
+            string xmlDefaultConfig;
             // Default settings are applied before the options are read, so the dump reflects the
             // driver defaults.
             IRCConfigIFBase cb = m_doi.MakeRCObject<IRCConfigIFBase>();
-            cb.GetDefaultConfigSettings(out xmlPretreatConfig);
-            cb.SetConfigSettings(xmlPretreatConfig);
+            cb.GetDefaultConfigSettings(out xmlDefaultConfig);
+            cb.SetConfigSettings(xmlDefaultConfig);
             IRCConfigOptions configOptions;
             cb.GetConfigOptions(out configOptions);
             Utility.PutToXml(configOptions);            
@@ -1061,7 +1061,7 @@ namespace OzDriverTester
                 // The config UI starts from the driver defaults and then receives the connection
                 // info. The actual configuration is read back after both.
                 m_gcRCConfigUIControl.SetConfigSettings(xmlInitialConfig);
-                m_gcRCConfigUIControl.SetConnectionInfo((IRCConnectionInfo)m_objConnectionInfo);
+                m_gcRCConfigUIControl.SetConnectionInfo(m_objConnectionInfo);
                 this.m_gcRCConfigUIControl.GetConfigSettings(out this.m_xmlActualConfig);
                 // A null configuration read-back is treated as a failed connect. The address is
                 // then not saved.
@@ -1130,10 +1130,10 @@ namespace OzDriverTester
                 try
                 {
                     ClearBottomArea();
-                    m_myHastyPlot = new TastyPlot();
+                    m_myTastyPlot = new TastyPlot();
                     m_bFirstDataBlock = true;
-                    m_myHastyPlot.Dock = DockStyle.Fill;
-                    this.grpBottomArea.Controls.Add(m_myHastyPlot);
+                    m_myTastyPlot.Dock = DockStyle.Fill;
+                    this.grpBottomArea.Controls.Add(m_myTastyPlot);
                     this.grpBottomArea.Text = "DriverClientArea - Plotting MonitorTrace {" + m_strTraceNumberToPlot + "}";
                     bool bMockTrace = false;
                     if (!bMockTrace)
@@ -1210,10 +1210,10 @@ namespace OzDriverTester
 
         private void ClearBottomArea()
         {
-            if (m_myHastyPlot != null)
+            if (m_myTastyPlot != null)
             {
-                grpBottomArea.Controls.Remove(m_myHastyPlot);
-                m_myHastyPlot = null;
+                grpBottomArea.Controls.Remove(m_myTastyPlot);
+                m_myTastyPlot = null;
             }
             grpBottomArea.Text = "DriverClientArea - Bottom";
         }
@@ -1246,7 +1246,7 @@ namespace OzDriverTester
 				{
 					grpTopArea.Text = string.Format("{0} - {1}", monTraceInfo.TraceName, monTraceInfo.YAxisTitle);
 					grpBottomArea.Text = grpTopArea.Text;
-					m_myHastyPlot.SetSignalInfo(monTraceInfo.TraceName, monTraceInfo.YAxisTitle, 1, 1000);
+					m_myTastyPlot.SetSignalInfo(monTraceInfo.TraceName, monTraceInfo.YAxisTitle, 1, 1000);
                     m_signalScaling = monTraceInfo.YAxisMult;
 				}
                 m_bFirstDataBlock = false;
@@ -1267,7 +1267,7 @@ namespace OzDriverTester
             // CSV file then receive scaled values. An untrimmed first block is also the same array
             // as m_arMonitorTraceData, which ends up scaled too.
             string strFormattedDataPoints = FormatDataPoints(arDataPoints);
-            m_myHastyPlot.MorePoints(arDataPoints, arTimePoints);
+            m_myTastyPlot.MorePoints(arDataPoints, arTimePoints);
             // Each line is "time,value". AppendAllText creates the file if it is missing and
             // otherwise appends to it.
             if (m_bStoringTraceData)
@@ -2203,7 +2203,7 @@ namespace OzDriverTester
                 CleanUpObject(ref m_objRCProcessIF);
 
                 CleanUpObject(ref m_gcRCConfigUIControl);
-                CleanUpObject(ref m_myHastyPlot);
+                CleanUpObject(ref m_myTastyPlot);
                 CleanUpObject(ref m_txtDataPoints);
                 CleanUpObject(ref m_tmrGetData);
                 CleanUpObject(ref m_tmrGetStatus);
@@ -2271,19 +2271,19 @@ namespace OzDriverTester
                 m_bStoringTraceData = (DialogResult.No == MessageBox.Show("Stop data storage to " + m_traceDataFile + "?", "Trace Data", System.Windows.Forms.MessageBoxButtons.YesNo));
             else
             {
-                using (OpenFileDialog saveFileDialog1 = new OpenFileDialog())
+                using (OpenFileDialog openFileDialog1 = new OpenFileDialog())
                 {
-                    saveFileDialog1.CheckFileExists = false;
-                    saveFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-                    saveFileDialog1.FilterIndex = 1;
-                    saveFileDialog1.Title = "Data File to use";
-                    saveFileDialog1.RestoreDirectory = true;
-                    saveFileDialog1.FileName = m_traceDataFile;
+                    openFileDialog1.CheckFileExists = false;
+                    openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
+                    openFileDialog1.FilterIndex = 1;
+                    openFileDialog1.Title = "Data File to use";
+                    openFileDialog1.RestoreDirectory = true;
+                    openFileDialog1.FileName = m_traceDataFile;
                     // CheckFileExists is off, so a new file name is accepted. Data is then
                     // appended to that file from the next block on.
-                    m_bStoringTraceData = saveFileDialog1.ShowDialog() == DialogResult.OK;
+                    m_bStoringTraceData = openFileDialog1.ShowDialog() == DialogResult.OK;
                     if (m_bStoringTraceData)
-                        m_traceDataFile = saveFileDialog1.FileName;
+                        m_traceDataFile = openFileDialog1.FileName;
                 }             
  
             }
@@ -2361,8 +2361,7 @@ namespace OzDriverTester
             else
             {
                 IRCProcessIFMethodSettingsAuditTrailXML processMethodSAX = m_objRCProcessIF as IRCProcessIFMethodSettingsAuditTrailXML;
-                string xmlAT = processMethodSAX.GetMethodSettingsAuditTrailXML(m_xmlActualMethod, methodContent);
-                frmShowListing.ShowText(xmlAT, "Compare with " + dirName);
+                frmShowListing.ShowText(processMethodSAX.GetMethodSettingsAuditTrailXML(m_xmlActualMethod, methodContent), "Compare with " + dirName);
             }
         }
 
@@ -2419,10 +2418,8 @@ namespace OzDriverTester
         {
             try
             {
-                string strMethodXML;
                 IRCProcessIFFormatMethodSettings pem7890 = m_objRCProcessIF as IRCProcessIFFormatMethodSettings;
-                strMethodXML = pem7890.FormatMethodSettings();
-                frmShowListing.ShowText(strMethodXML, "");
+                frmShowListing.ShowText(pem7890.FormatMethodSettings(), "");
             }
             catch (Exception ex)
             {
@@ -2435,10 +2432,8 @@ namespace OzDriverTester
         {
             try
             {
-                string strMethodXML;
                 IRCProcessIFFormatMethodSettingsXML pem7890 = m_objRCProcessIF as IRCProcessIFFormatMethodSettingsXML;
-                strMethodXML = pem7890.FormatMethodSettingsXML();
-                frmShowListing.ShowText(strMethodXML, "");
+                frmShowListing.ShowText(pem7890.FormatMethodSettingsXML(), "");
             }
             catch (Exception ex)
             {
@@ -3142,8 +3137,8 @@ namespace OzDriverTester
 
         private void HandleLogError2(object sender, ExtendedLogEventArg eventArgs)
         {
-            string s2 = Utility.ShowObject(eventArgs);
-            HandleLogError(ConvertLogError2ToLogErrorAction(eventArgs), eventArgs.Message, s2);
+            string strDetails = Utility.ShowObject(eventArgs);
+            HandleLogError(ConvertLogError2ToLogErrorAction(eventArgs), eventArgs.Message, strDetails);
 
         }
 
@@ -3170,7 +3165,7 @@ namespace OzDriverTester
             return ELogErrorCodes.LogAndAbortSequence;
         }
 
-        private void HandleLogError(ELogErrorCodes nErrorCode, string strErrorMessage, string somethingElse)
+        private void HandleLogError(ELogErrorCodes nErrorCode, string strErrorMessage, string strDetails)
         {
             tsOZ.TraceEvent(TraceEventType.Error, 0, "LogError: " + strErrorMessage);
             LogErrorSeverity severity;
@@ -3188,8 +3183,8 @@ namespace OzDriverTester
             string entry = string.Format("{2}: {0} ({1})", strErrorMessage, severity.ToString(), DateTime.Now);
             this.m_logBook.Add(entry);
             // The extra detail is logged only when it differs from the message.
-            if (string.Compare(strErrorMessage, somethingElse) != 0)
-                m_logBook.Add(somethingElse);
+            if (string.Compare(strErrorMessage, strDetails) != 0)
+                m_logBook.Add(strDetails);
             LogErrorEventArgs errArg = new LogErrorEventArgs(severity, strErrorMessage);
             if (LogErrorEvent != null)
                 LogErrorEvent(this, errArg);

@@ -45,7 +45,7 @@ namespace OzDriverTester.Tests
                     Control top = Ui.Get<Control>(main, "grpTopArea"), bottom = Ui.Get<Control>(main, "grpBottomArea");
                     Assert.Equal("Stop Monitor Trace", ConnectTests.Text(main, "btnCollectMonitorTrace"));
                     Assert.Equal("DriverClientArea - Plotting MonitorTrace {1}", bottom.Text);
-                    TastyPlot plot = Ui.Get<TastyPlot>(main, "m_myHastyPlot");
+                    TastyPlot plot = Ui.Get<TastyPlot>(main, "m_myTastyPlot");
                     TextBox text = Ui.Get<TextBox>(main, "m_txtDataPoints");
                     Assert.True(Ui.WaitFor(() => Points(plot).Count > 0, 5000));
                     Assert.Equal(Header(main, 1), top.Text);
@@ -190,7 +190,7 @@ namespace OzDriverTester.Tests
                     Ui.Call(main, "btnCollectMonitorTrace_Click", main, EventArgs.Empty);
                     Ui.Get<Timer>(main, "m_tmrGetData").Stop();
                 };
-                Func<TastyPlot> plot = () => Ui.Get<TastyPlot>(main, "m_myHastyPlot");
+                Func<TastyPlot> plot = () => Ui.Get<TastyPlot>(main, "m_myTastyPlot");
                 Func<string> text = () => Ui.Get<TextBox>(main, "m_txtDataPoints").Text;
                 start();
 
