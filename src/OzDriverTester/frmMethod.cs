@@ -20,7 +20,7 @@ namespace OzDriverTester
     public partial class frmMethod : Form
     {
         #region Private Data
-        private const string m_DRIVERFILENAME = @"RenreVikDrv.dll";
+        private const string m_DRIVERFILENAME = @"AgGC7890Drv.dll";
         private const string m_METHODFILENAME = "OzOhanaMethod.xml";
         private const string m_CONFIGFILENAME = "OzOhanaConfig.xml";
         private const string m_SIGNALFILENAME = "OzOhanaSignals.txt";
@@ -152,8 +152,8 @@ namespace OzDriverTester
 
                 m_gc7890MethodUI.SetMethodSettings(value);
 
-                UserControl m_UIPanel = m_gc7890MethodUI as UserControl;
-                m_UIPanel.MinimumSize = new Size(0, 0);
+                UserControl uiPanel = m_gc7890MethodUI as UserControl;
+                uiPanel.MinimumSize = new Size(0, 0);
             }
         }
         public String MethodName
@@ -199,10 +199,10 @@ namespace OzDriverTester
                 {
                     // The editor object is expected to be a UserControl. It is placed inside the
                     // group box at offset 15,15.
-                    UserControl m_UIPanel = (UserControl)m_obj7890MethodUI;
-                    m_UIPanel.Left = 15;
-                    m_UIPanel.Top = 15;
-                    grpMethod.Controls.Add(m_UIPanel);
+                    UserControl uiPanel = (UserControl)m_obj7890MethodUI;
+                    uiPanel.Left = 15;
+                    uiPanel.Top = 15;
+                    grpMethod.Controls.Add(uiPanel);
 
                     if (m_bGCisOnline == true)
                         grpMethod.Text = m_ONLINEMETHOD; // online method
@@ -744,7 +744,7 @@ namespace OzDriverTester
         {
             tsOZ.TraceEvent(TraceEventType.Information, 1, "frmMethod Received RequestResponse event with request {{{0}}}", xmlRequest);
             IRCControlDeviceControl runctl = null;
-            IRCUIMethodControl m_obj7890MethodIF = null;
+            IRCUIMethodControl ifMethodControl = null;
 
             try
             {
@@ -761,8 +761,8 @@ namespace OzDriverTester
                     //
                     // Now send method IF the xmlResponse
                     //
-                    m_obj7890MethodIF = (m_gc7890MethodUI as IRCUIMethodControl);
-                    m_obj7890MethodIF.ReturnedRequestResponse(xmlResponse);
+                    ifMethodControl = (m_gc7890MethodUI as IRCUIMethodControl);
+                    ifMethodControl.ReturnedRequestResponse(xmlResponse);
                     grpMethod.Text = m_ONLINEMETHOD;
                 }
                 else
@@ -802,8 +802,8 @@ namespace OzDriverTester
             //
             // Now Load Parameters for the Method Resolution
             //		
-            string methodFile = OzUtils.GetFile("Load Method File", ref sMethodfile, false); // xml files
-            if (string.IsNullOrEmpty(methodFile))
+            string methodFileContent = OzUtils.GetFile("Load Method File", ref sMethodfile, false); // xml files
+            if (string.IsNullOrEmpty(methodFileContent))
                 return;
             //
             // Replace Method Resolution Files with those from the Loaded Method
@@ -821,13 +821,12 @@ namespace OzDriverTester
             //
             // Test the Consistency of our Newly Loaded Method
             //			
-            var method = DriverInterfaces.MakeRCObject<IRCProcessIFBase>();
-            IRCProcessIFMethodResolution ifTestMethodResolution = method as IRCProcessIFMethodResolution;
+            IRCProcessIFMethodResolution ifTestMethodResolution = DriverInterfaces.MakeRCObject<IRCProcessIFBase>() as IRCProcessIFMethodResolution;
             ((IRCProcessIFBase)ifTestMethodResolution).SetConfigSettings(xmlConfigToUse);
             ((IRCProcessIFMethod)ifTestMethodResolution).SetMethodSettings(xmlMethodToUse);
             string sMsgOut;
             EConsistentMethod methodInconsistency =
-                ifTestMethodResolution.IsConsistentMethod(methodFile, out sMsgOut);
+                ifTestMethodResolution.IsConsistentMethod(methodFileContent, out sMsgOut);
             if (methodInconsistency != EConsistentMethod.Consistent)
             {
                 if (sMsgOut == null)
@@ -851,14 +850,14 @@ namespace OzDriverTester
                 IRCUIMethodResolution ifMethodResolution = m_obj7890MethodUI as IRCUIMethodResolution;
                 m_gc7890MethodUI.SetConfigSettings(m_xmlConfig);
                 m_gc7890MethodUI.SetMethodSettings(m_xmlMethod);
-                ifMethodResolution.ResolveMethod(methodFile);
+                ifMethodResolution.ResolveMethod(methodFileContent);
                 string xmlResolvedMethod = null;
                 m_gc7890MethodUI.GetMethodSettings(out xmlResolvedMethod);
-                methodFile = xmlResolvedMethod;
+                methodFileContent = xmlResolvedMethod;
             }
             // Setting Method clears the dirty flag and the " *" title marker, so a freshly loaded
             // or resolved method always starts clean.
-            Method = methodFile;
+            Method = methodFileContent;
             m_strMethodFileName = sMethodfile;
             grpMethod.Text = string.Format("Edit Method: Filename {0}", m_strMethodFileName);
         }
