@@ -470,19 +470,19 @@ namespace OzDriverTester
         {
             try
             {
-                string asDifferenceConfigForGgm = string.Empty;
+                string sDetailedAudit = string.Empty;
                 // The field-by-field difference is added only when Shift+Ctrl is held while
                 // clicking Download. Otherwise only the audit trail is shown.
                 if (ModifierKeys == (Keys.Shift | Keys.Control))
                 {
-                    asDifferenceConfigForGgm = GetComparison(xmlCfgInitial, xmlCfgNew);
+                    sDetailedAudit = GetComparison(xmlCfgInitial, xmlCfgNew);
                 }
 
                 // A null m_configIF gives a NullReferenceException, reported as "Couldn't Create
                 // Configuration Auditor". An object without the audit interface throws
                 // InvalidCastException instead.
                 string auditTrail = ((IRCConfigIFConfigAuditTrail)m_configIF).GetConfigAuditTrail(xmlCfgInitial, xmlCfgNew);
-                DisplayBox.Show(string.Format("{0}\r\n\r\n{1}", auditTrail, asDifferenceConfigForGgm), "Configuration Audit Trail");
+                DisplayBox.Show(string.Format("{0}\r\n\r\n{1}", auditTrail, sDetailedAudit), "Configuration Audit Trail");
             }
             catch (NullReferenceException msg)
             {
