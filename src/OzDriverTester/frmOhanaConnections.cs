@@ -537,18 +537,18 @@ namespace OzDriverTester
 			return "concat('" + text.Replace("'", "', \"'\", '") + "')";
 		}
 
-		private void LoadXml(string CONNECTIONS_FILENAME)
+		private void LoadXml(string fileName)
 		{
-			if(!File.Exists(CONNECTIONS_FILENAME))
+			if(!File.Exists(fileName))
 			{
-				Console.WriteLine("{0} does not exist.", CONNECTIONS_FILENAME);
-				txtXML.Text = String.Format("   File \"{0}\" does not exist.", CONNECTIONS_FILENAME); 
+				Console.WriteLine("{0} does not exist.", fileName);
+				txtXML.Text = String.Format("   File \"{0}\" does not exist.", fileName); 
 				return;
 			}
 
 			// read the data
 
-			StreamReader sr = File.OpenText(CONNECTIONS_FILENAME) ;
+			StreamReader sr = File.OpenText(fileName) ;
 			string input = sr.ReadToEnd();
 			sr.Close() ;
 

@@ -29,9 +29,9 @@ namespace OzDriverTester
         #region Private Data Members
 
         // Variables for collection data
-        private string[] SIGNAL_FILENAME = new string[4];
-        private string[] MESSAGE_FILENAME = new string[4];
-        private int[] m_iBlockCounter = new int[4];
+        private string[] SIGNAL_FILENAME = new string[MAX_SIGNALS];
+        private string[] MESSAGE_FILENAME = new string[MAX_SIGNALS];
+        private int[] m_iBlockCounter = new int[MAX_SIGNALS];
 
         // Related to file Handling, Start and Stop collecting ...
 
@@ -154,8 +154,8 @@ namespace OzDriverTester
             try
             {
                 // Load the driver Assembly from the directory of the executing assembly.
-                string strRuntimeDirectory = Assembly.GetExecutingAssembly().Location;
-                string strExecutionPath = System.IO.Path.GetDirectoryName(strRuntimeDirectory);
+                string strAssemblyPath = Assembly.GetExecutingAssembly().Location;
+                string strExecutionPath = System.IO.Path.GetDirectoryName(strAssemblyPath);
                 string strDllpath = System.IO.Path.Combine(strExecutionPath, m_DRIVERFILENAME);
                 // The driver is loaded from the directory of this executable, not from the current
                 // working directory.
@@ -197,12 +197,12 @@ namespace OzDriverTester
 
         private void mnuFileSave_Click(object sender, EventArgs e)
         {
-            string strStatus = m_xmlStringConfig;
+            string strConfig = m_xmlStringConfig;
             bool res = true;
 
-            if ((res == true) && (strStatus != null))
+            if ((res == true) && (strConfig != null))
             {
-                OzUtils.WriteXmlStringToFile(strStatus, m_CONFIGFILENAME);
+                OzUtils.WriteXmlStringToFile(strConfig, m_CONFIGFILENAME);
             }
         }
 
@@ -292,7 +292,7 @@ namespace OzDriverTester
                 if (m_swFile[I] == null)
                 {
                     m_swFile[I] = File.CreateText(SIGNAL_FILENAME[I]);
-                    m_strmMessageFile[I] = new FileStream(MESSAGE_FILENAME[0], FileMode.Create);
+                    m_strmMessageFile[I] = new FileStream(MESSAGE_FILENAME[I], FileMode.Create);
                     // The data file's first line is "This is Ohana Signal File for Signal #1.",
                     // and data values follow it.
                     m_swFile[I].WriteLine("This is Ohana Signal File for Signal #{0}.", I + 1);
@@ -300,7 +300,7 @@ namespace OzDriverTester
                 else
                 {
                     m_swFile[I] = File.CreateText(SIGNAL_FILENAME[I]);
-                    m_strmMessageFile[I] = new FileStream(MESSAGE_FILENAME[0], FileMode.Create);
+                    m_strmMessageFile[I] = new FileStream(MESSAGE_FILENAME[I], FileMode.Create);
                     m_swFile[I].WriteLine("This is Ohana Signal File for Signal #{0}.", I + 1);
                 }
 
@@ -547,9 +547,9 @@ namespace OzDriverTester
                 // is written.
                 m_strmMessageFile[iSignalChannel].Write(m_arMessageTimestampHeader, 0, m_arMessageTimestampHeader.Length);
 
-                string strUnixDatetime = DateTime.Now.ToString("HH:mm:ss.fff");
-                byte[] arUnixDatetime = Encoding.ASCII.GetBytes(strUnixDatetime);
-                m_strmMessageFile[iSignalChannel].Write(arUnixDatetime, 0, arUnixDatetime.Length);
+                string strTimestamp = DateTime.Now.ToString("HH:mm:ss.fff");
+                byte[] arTimestamp = Encoding.ASCII.GetBytes(strTimestamp);
+                m_strmMessageFile[iSignalChannel].Write(arTimestamp, 0, arTimestamp.Length);
 
                 m_strmMessageFile[iSignalChannel].Write(m_arMessageTimestampFooter, 0, m_arMessageTimestampFooter.Length);
 
