@@ -178,8 +178,7 @@ namespace OzDriverTester
             { 
                 // The result is truncated. With 0 expected points the division gives NaN, which
                 // casts to an unspecified int.
-                int percent = (int)(((double)m_pointsAcquired / m_pointsExpected) * 100.0);
-                return percent;
+                return (int)(((double)m_pointsAcquired / m_pointsExpected) * 100.0);
             }
         }
         
@@ -321,14 +320,13 @@ namespace OzDriverTester
                     }
                 }
 
-                String result = String.Format("Number of data points: {0}\n  Minimum value: {1}\n  Maximum value: {2} ({5} scaled)\n  First non-zero point has index {3} and value {4}",
+                return String.Format("Number of data points: {0}\n  Minimum value: {1}\n  Maximum value: {2} ({5} scaled)\n  First non-zero point has index {3} and value {4}",
                     m_dataPoints.Length,
                     this.MinValue,
                     this.MaxValue,
                     i,                      // index of first non-zero point
                     i < m_dataPoints.Length ? m_dataPoints[i] : 0.0,
                     this.MaxValue * this.YAxisMultipler);
-                return result;
             }
 
         }

@@ -140,8 +140,7 @@ namespace OzDriverTester
                         xmls.Encoding = Encoding.UTF8;
                         XmlWriter xmlw = XmlWriter.Create(tw, xmls);
                         XmlSerializer ser = new XmlSerializer(typeof(KeyedDriverData));
-                        KeyedDriverData tmp = store.dataField;
-                        ser.Serialize(xmlw, tmp);
+                        ser.Serialize(xmlw, store.dataField);
                     }
                 }
             }

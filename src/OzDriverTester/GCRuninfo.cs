@@ -141,7 +141,7 @@ namespace OzDriverTester
                     // An empty or unparsable volume skips the volume check and leaves dInjectVol
                     // at 0. VolumeSpecified is then false, so the method's volume applies.
                     if (Double.TryParse(txtMethodVolumeOverride.Text, out dInjectVol))
-                        bValidated = m_gcRCProcessIFAutosampler.ValidateInjectionVolume(strSrc.ToString(), dInjectVol, nVial.ToString(), out strErr);
+                        bValidated = m_gcRCProcessIFAutosampler.ValidateInjectionVolume(strSrc, dInjectVol, nVial.ToString(), out strErr);
                 }
 
                 if (bValidated)

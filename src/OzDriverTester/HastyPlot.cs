@@ -358,8 +358,8 @@ namespace OzDriverTester
                 iThisPoint--;
                 for (; iThisPoint >= 0; iThisPoint--)
                 {
-                    int vertValue = ComputeXLocation(iThisPoint);
-                    if (vertValue != nLeftRangePoint)
+                    int nXLocation = ComputeXLocation(iThisPoint);
+                    if (nXLocation != nLeftRangePoint)
                     {
                         break;
                     }

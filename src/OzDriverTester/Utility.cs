@@ -123,8 +123,7 @@ namespace OzDriverTester
             {
                 using (StreamReader sr = new StreamReader(strFN))
                 {
-                    string strXml = sr.ReadToEnd();
-                    return strXml;
+                    return sr.ReadToEnd();
                 }
             }
             catch (Exception exp)
@@ -312,18 +311,18 @@ namespace OzDriverTester
                 string itypeName = string.Format("{0} ({1})",
                     itype.Attribute("name").Value,
                     itype.Attribute("description").Value);
-                foreach (XElement bin in itype.Elements())
+                foreach (XElement module in itype.Elements())
                 {
-                    if (bin.Name != "Module") continue;
+                    if (module.Name != "Module") continue;
                     RCDriverObjectInfo rcdInfo = new RCDriverObjectInfo();
                     // The entry is added before it is filled in, so a failure later in the loop
                     // leaves a half-filled entry in the list.
                     dInfo.Add(rcdInfo);
                     rcdInfo.InstrumentType = itypeName;
                     // The casts give null for a missing attribute instead of throwing.
-                    rcdInfo.ModuleName = (string)bin.Attribute("name");
-                    rcdInfo.ModuleDescription = (string)bin.Attribute("description");
-                    foreach (XElement ifName in bin.Elements())
+                    rcdInfo.ModuleName = (string)module.Attribute("name");
+                    rcdInfo.ModuleDescription = (string)module.Attribute("description");
+                    foreach (XElement ifName in module.Elements())
                     {
                         string aqn;
                         // Dictionary.Add throws if a module repeats a child element name.
@@ -349,15 +348,15 @@ namespace OzDriverTester
                 string itypeName = string.Format("{0} ({1})",
                     itype.Attribute("name").Value,
                     itype.Attribute("description").Value);
-                foreach (XElement bin in itype.Elements())
+                foreach (XElement module in itype.Elements())
                 {
-                    if (bin.Name != "Module") continue;
-                    if ((string)bin.Attribute("name") != instrName) continue;
+                    if (module.Name != "Module") continue;
+                    if ((string)module.Attribute("name") != instrName) continue;
                     RCDriverObjectInfo rcdInfo = new RCDriverObjectInfo();
                     rcdInfo.InstrumentType = itypeName;
                     rcdInfo.ModuleName = instrName;
-                    rcdInfo.ModuleDescription = (string)bin.Attribute("description");
-                    foreach (XElement ifName in bin.Elements())
+                    rcdInfo.ModuleDescription = (string)module.Attribute("description");
+                    foreach (XElement ifName in module.Elements())
                     {
                         string aqn;
                         if (TryAQN(ifName.Value, out aqn)) rcdInfo.RCObj.Add(ifName.Name.ToString(), aqn);
