@@ -15,21 +15,6 @@ namespace OzDriverTester.Tests
     [Collection("UI")]
     public class RunTests
     {
-        private class RunInfo : IRCChromTraceRunInfo
-        {
-            public string TraceName { get; set; }
-            public double SampleFreq { get; set; }
-            public string YAxisTitle { get; set; }
-            public double YAxisMult { get; set; }
-            public double RunTime { get; set; }
-            public double RunDelayTime { get; set; }
-            public IRCSignalAssociation SignalAssociation { get; set; }
-            public string DetectorPositionID { get; set; }
-            public string DeviceShortName { get; set; }
-            public string SignalID { get; set; }
-            public int SignalIndex { get; set; }
-        }
-
         /// <summary>Connected main window with a method of runTime minutes, ready, Runs box set to runs.</summary>
         private static frmMain Ready(string runTime, string runs)
         {
@@ -267,7 +252,7 @@ namespace OzDriverTester.Tests
             ChromatographicSignal s = new ChromatographicSignal();
             Assert.Throws<InvalidOperationException>(() => s.Seconds);
             Assert.Throws<ArgumentNullException>(() => s.ChromTraceRunInfo = null);
-            s.ChromTraceRunInfo = new RunInfo { TraceName = "FID", RunTime = 2.5, SampleFreq = 10, YAxisMult = 2 };
+            s.ChromTraceRunInfo = new Agilent.Analytical.GC7890.Driver.GCTraceInfo { TraceName = "FID", RunTime = 2.5, SampleFreq = 10, YAxisMult = 2 };
             Assert.Equal(25, s.ExpectedPoints);
             Assert.False(s.AcquisitionComplete);
             for (int i = 0; i < 10; i++)
@@ -291,7 +276,7 @@ namespace OzDriverTester.Tests
             Assert.Equal("FID", s.ToString());
 
             // New run info starts the signal over.
-            s.ChromTraceRunInfo = new RunInfo { TraceName = "FID", RunTime = 1, SampleFreq = 10, YAxisMult = 2 };
+            s.ChromTraceRunInfo = new Agilent.Analytical.GC7890.Driver.GCTraceInfo { TraceName = "FID", RunTime = 1, SampleFreq = 10, YAxisMult = 2 };
             Assert.Equal(0, s.AcquiredPoints);
             Assert.Empty(s.ScaledData);
         }
